@@ -19,4 +19,16 @@ public abstract class SceneTest
         PlayerPrefs.DeleteAll();
         return new Scene();
     }
+
+    /// <summary>Types each command into the scene; none may report an error.</summary>
+    protected static void Do(Scene scene, params string[] commands)
+    {
+        foreach (string command in commands) Assert.Equal(string.Empty, scene.Run(command));
+    }
+
+    /// <summary>Whether a clip of that name is playing.</summary>
+    protected static bool Playing(Scene scene, string clip)
+    {
+        return scene.Show().Contains("playing: " + clip + "\n");
+    }
 }
