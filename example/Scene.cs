@@ -177,7 +177,7 @@ public class Scene
     void BuildLevels(LevelSetting levels)
     {
         levels.AllLevelArtString = new[] { "Infinty", "NUTS", "USA", "UFO", "BluseLee", "India", "Casino", "Tokyo", "China", "Toilet", "Itali" };
-        levels.LevelDesign.Add(NewLevel("Teach", 0, 0, 500, 200f, 0, 3, 2, 2, 3, 2, 1, 10, 2));
+        levels.LevelDesign.Add(NewLevel("Teach", 0, 0, 500, 200f, 0, 3, 2, 2, 3, 2, 1, 30, 2));
         levels.LevelDesign.Add(NewLevel("Level2", 0, 1, 1000, 200f, 0, 5, 2, 1, 15, 2, 2, 5, 2, 0, 5, 2));
         levels.LevelDesign.Add(NewLevel("USA_0", 0, 2, 1500, 220f, 2, 5, 2, 0, 6, 2, 1, 20, 2, 2, 6, 2, 0, 6, 2));
         levels.LevelDesign.Add(NewLevel("JP_1", 0, 7, 2000, 220f, 0, 0, 2, 0, 0, 2, 0, 0, 2, 0, 0, 2, 0, 0, 2, 0, 0, 2));

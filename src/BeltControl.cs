@@ -1476,6 +1476,8 @@ public class BeltControl : MonoBehaviour
         // The local high score only ever rises. The game service receives this round's score and
         // best combo either way.
         int highScore = this.PlayerDataComponent.MainData.HighScore;
+        // Noted before the high score is raised, for the new-record mark at the end of the tally.
+        this.IsNewHighScore = this.NowScore > highScore;
         if (this.NowScore > highScore)
         {
             this.PlayerDataComponent.MainData.HighScore = this.NowScore;
@@ -1773,7 +1775,7 @@ public class BeltControl : MonoBehaviour
                 this.NickNameManagerComponent.ShowEndExpUpAnimation((int)this.BackupExp);
                 yield return new WaitForSeconds(0.5f);
             }
-            if (this.FinalTotalScore > (int)this.PlayerDataComponent.MainData.HighScore)
+            if (this.IsNewHighScore)
             {
                 yield return new WaitForSeconds(0.5f);
                 this.End_NewScoreObj.SetActive(true);
@@ -2141,6 +2143,8 @@ public class BeltControl : MonoBehaviour
 
     // Token: 0x040002A9 RID: 681
     public bool IsHitConnect;
+
+    private bool IsNewHighScore;
 
     // Token: 0x040002AA RID: 682
     public ObscuredBool IsSkillMoneyDouble = false;
