@@ -61,6 +61,7 @@ public class RoundTests : SceneTest
         var seen = new System.Collections.Generic.HashSet<string>();
         for (int round = 0; round < 60 && seen.Count < 6; round++)
         {
+            scene.Get<PlayerData>().MainData.PlayerMoney = 20000;
             Do(scene, "click BeltControl.ReplayClick", "click BuySkillToGame.SelectItem_0", "click BuySkillToGame.SelectItem_1", "click BuySkillToGame.SelectItem_2", "click BeltControl.BuySkillOverAndPlay");
             string[] bought = { shop.Item_0_Img.sprite.name, shop.Item_1_Img.sprite.name, shop.Item_2_Img.sprite.name };
             seen.UnionWith(bought);
@@ -161,11 +162,12 @@ public class RoundTests : SceneTest
         Do(scene, "click BeltControl.ClickBeltSusi " + dish.name);
         Assert.True(belt.CrazyClickObj.activeSelf);
         int score = belt.NowScore;
+        int combo = scene.Get<ClickScrollControl>().ComboCount;
         float thirst = scene.Get<TeaControl>().NowThirstValue;
         for (int i = 0; i < 14; i++) Do(scene, "click BeltControl.ClickBigSusi");
         Assert.Equal("14 / 15", belt.ClickValue.text);
         Assert.Equal(score + 70, (int)belt.NowScore);
-        Assert.Equal(14, scene.Get<ClickScrollControl>().ComboCount);
+        Assert.Equal(combo + 14, scene.Get<ClickScrollControl>().ComboCount);
         Assert.Equal(thirst + 14 * 2.5f, scene.Get<TeaControl>().NowThirstValue);
         Do(scene, "click BeltControl.ClickBigSusi");
         Assert.Equal(15, (int)belt.ClickTyoe_4_CrazyClickTime);

@@ -48,13 +48,13 @@ public abstract class SceneTest
         Do(scene, "click BeltControl.BuySkillOverAndPlay", "wait 3.1");
     }
 
-    /// <summary>Runs frames until a belt carries a dish; returns that belt.</summary>
+    /// <summary>Runs frames until a belt carries a dish; returns the belt of the dish nearest the end.</summary>
     protected static GameObject WaitForDish(Scene scene, float seconds = 20f)
     {
         BeltControl belt = scene.Get<BeltControl>();
         for (float t = 0f; t < seconds; t += Scene.Frame)
         {
-            GameObject found = belt.BeltObjs.FirstOrDefault(b => b.transform.GetChild(0).gameObject.activeSelf);
+            GameObject found = belt.BeltObjs.Where(b => b.transform.GetChild(0).gameObject.activeSelf).OrderBy(b => b.transform.localPosition.x).FirstOrDefault();
             if (found != null) return found;
             scene.Wait(Scene.Frame);
         }
@@ -66,10 +66,16 @@ public abstract class SceneTest
     {
         BeltControl belt = scene.Get<BeltControl>();
         Do(scene, "click BeltControl.ClickBeltSusi " + dishBelt.name);
+        ControlGameType2 items = scene.Get<ControlGameType2>();
         for (int i = 0; i < 400 && (belt.BigSuiImage.enabled || belt.ClickScrollAreaObj.activeSelf || belt.ClickScrollAreaObjType2.activeSelf); i++)
         {
-            Do(scene, "click BeltControl.ClickBigSusi", "wait 0.05");
+            // Flying items are tapped as they near the mouth: every tap adds thirst.
+            if (!belt.ClickScrollAreaObjType2.activeSelf) Do(scene, "click BeltControl.ClickBigSusi");
+            else if (items.MoveingItem.Count > 0 && items.MoveingItem[0].transform.localPosition.x < -400f) Do(scene, "click BeltControl.ClickBigSusi", "wait 0.05");
+            else Do(scene, "wait 0.05");
         }
-        Do(scene, "wait 0.5");
+        // A flying-item game closes 0.5 s after its last tap, and belt taps reopen 0.45 s after that.
+        Do(scene, "wait 1");
+        if (scene.Get<TeaControl>().ThirstObj.activeSelf) Do(scene, "click TeaControl.OnValueChanged 0.96", "wait 1.1");
     }
 }
