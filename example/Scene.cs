@@ -20,7 +20,6 @@ public class Scene
         typeof(PlayerData), typeof(SoundManager), typeof(FDGameService), typeof(MainControl), typeof(LevelSetting),
         typeof(SkillManager), typeof(BeltControl), typeof(BuySkillToGame), typeof(ClickScrollControl),
         typeof(ControlGameType2), typeof(TeaControl), typeof(NickNameManager), typeof(SceneTurntable),
-        typeof(CDTimeOver), typeof(CloseUnlockAnim),
     };
 
     // Overlays and screens that the scene holds hidden until a script shows them.
@@ -43,9 +42,9 @@ public class Scene
         Engine.Reset();
         Root = new GameObject("Canvas");
         Root.SetActive(false);
-        foreach (Type type in ScriptTypes.Take(13))
+        foreach (Type type in ScriptTypes)
         {
-            scripts[type] = Add(Obj(type.Name, Root.transform), type);
+            scripts[type] = (MonoBehaviour)Add(Obj(type.Name, Root.transform), type);
         }
         MainControl main = Get<MainControl>();
         main.MainUIObj = Obj("MainUIObj", Root.transform);
@@ -99,9 +98,10 @@ public class Scene
         Fill(Get<FDGameService>(), Root.transform);
         BuildSounds(Get<SoundManager>());
 
-        scripts[typeof(CDTimeOver)] = Add(belt.CDStartObj, typeof(CDTimeOver));
+        // The countdown's and the unlock popup's scripts sit on those objects, for their clips' events.
+        scripts[typeof(CDTimeOver)] = belt.CDStartObj.AddComponent<CDTimeOver>();
         Fill(scripts[typeof(CDTimeOver)], belt.CDStartObj.transform);
-        scripts[typeof(CloseUnlockAnim)] = Add(levels.PlayUnlockAnimationObj, typeof(CloseUnlockAnim));
+        scripts[typeof(CloseUnlockAnim)] = levels.PlayUnlockAnimationObj.AddComponent<CloseUnlockAnim>();
         Fill(scripts[typeof(CloseUnlockAnim)], levels.PlayUnlockAnimationObj.transform);
         AddClips();
 
@@ -117,9 +117,9 @@ public class Scene
         return go;
     }
 
-    static dynamic Add(GameObject go, Type type)
+    static Component Add(GameObject go, Type type)
     {
-        return typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
+        return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
     }
 
     /// <summary>Fills each unset public field the way a scene file would.</summary>

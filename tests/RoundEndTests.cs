@@ -5,8 +5,6 @@ using Xunit;
 
 public class RoundEndTests : SceneTest
 {
-    static BeltInformation Info(GameObject belt) { return belt.GetComponent<BeltInformation>(); }
-
     [Fact]
     public void ScriptedDishesComeInOrderAndTheLastCashWinsWithTheFullTally()
     {

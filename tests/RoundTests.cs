@@ -4,8 +4,6 @@ using Xunit;
 
 public class RoundTests : SceneTest
 {
-    static BeltInformation Info(GameObject belt) { return belt.GetComponent<BeltInformation>(); }
-
     [Fact]
     public void StartingALevelOpensTheShopWithThreeSkillsAndMarksItPlayed()
     {

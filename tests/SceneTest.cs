@@ -33,6 +33,8 @@ public abstract class SceneTest
         return scene.Show().Contains("playing: " + clip + "\n");
     }
 
+    protected static BeltInformation Info(GameObject belt) { return belt.GetComponent<BeltInformation>(); }
+
     /// <summary>Selects a level on fresh data (prepared first) and plays its movie: the shop opens.</summary>
     protected static Scene Play(int level, System.Action<PlayerData> prepare = null)
     {
