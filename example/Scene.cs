@@ -7,7 +7,6 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -332,22 +331,13 @@ public class Scene
     {
         StringBuilder text = new StringBuilder();
         Print(Root.transform, 0, text);
-        foreach (GameObject go in Engine.Objects.ToList())
+        SoundManager sound = Get<SoundManager>();
+        foreach (AudioSource source in sound.GoSource.Concat(sound.PassSource).Concat(sound.EndGameSource)
+            .Concat(new[] { sound.UIAudioSource, sound.BgAudioSource, sound.BgAudioSource2, sound.UnlockManAudio, sound.Unlock0, sound.Unlock1 }))
         {
-            foreach (AudioSource source in new[] { go.GetComponent<AudioSource>() }.Concat(AllSources(go)).Distinct())
-            {
-                if (source != null && source.isPlaying) text.Append("playing: ").Append(source.clip.name).Append('\n');
-            }
+            if (source.isPlaying) text.Append("playing: ").Append(source.clip.name).Append('\n');
         }
         return text.ToString();
-    }
-
-    static IEnumerable<AudioSource> AllSources(GameObject go)
-    {
-        SoundManager sound = go.GetComponent<SoundManager>();
-        if (sound == null) return Enumerable.Empty<AudioSource>();
-        return sound.GoSource.Concat(sound.PassSource).Concat(sound.EndGameSource)
-            .Concat(new[] { sound.UIAudioSource, sound.BgAudioSource, sound.BgAudioSource2, sound.UnlockManAudio, sound.Unlock0, sound.Unlock1 });
     }
 
     static void Print(Transform node, int depth, StringBuilder text)
