@@ -100,7 +100,9 @@ public class ControlGameType2 : MonoBehaviour {
                 if (MoveingItem.Count == 0 && SpawnOver)
                 {
                     BeltControlComponent.ClickScrollAreaObjType2.SetActive(false);
+                    SoundManager.instance.SetBg2Stop();
                     BeltControlComponent.TaiCoEatFinish();
+                    IsFinish = true;
                 }
                 break;
             }

@@ -199,6 +199,22 @@ public class RoundTests : SceneTest
     }
 
     [Fact]
+    public void FlyingItemsAllMissedCloseOnceAndStopTheirMusic()
+    {
+        Scene scene = Play(2);
+        BeltControl belt = scene.Get<BeltControl>();
+        Begin(scene);
+        GameObject dish = WaitForDish(scene);
+        string left = belt.EatDishLessCountText.text;
+        Do(scene, "click BeltControl.ClickBeltSusi " + dish.name);
+        Assert.True(Playing(scene, "Music_15"));
+        while (belt.ClickScrollAreaObjType2.activeSelf) scene.Wait(Scene.Frame);
+        Assert.False(Playing(scene, "Music_15"));
+        Do(scene, "click BeltControl.ClickBigSusi", "wait 1");
+        Assert.Equal((int.Parse(left) - 1).ToString(), belt.EatDishLessCountText.text);
+    }
+
+    [Fact]
     public void FullThirstRefusesDishesUntilAGoodDrink()
     {
         Scene scene = Play(1);
