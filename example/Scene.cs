@@ -266,6 +266,15 @@ public class Scene
         CloseUnlockAnim unlock = (CloseUnlockAnim)scripts[typeof(CloseUnlockAnim)];
         Clip.On(unlock.gameObject, 2f, unlock.CloseUnlockObj);
         Clip.On(Get<TeaControl>().GoodDrinkObj, 1f, Get<TeaControl>().DrinkOver);
+        // Floating coin labels and rating marks hide when their clips end.
+        PlayerData player = Get<PlayerData>();
+        ClickScrollControl bar = Get<ClickScrollControl>();
+        ControlGameType2 items = Get<ControlGameType2>();
+        foreach (GameObject shown in new[] { player.JumpAddMoneyObj, player.JumpLessMoneyObj, player.JumpLessMoneyObj1, player.JumpLessMoneyObj2,
+            bar.ClickPerfact, bar.ClickPerfact_1, items.ClickPerfact, items.ClickPerfact_1, items.StatusObj, items.StatusObj_1 })
+        {
+            Clip.On(shown, 1f, () => shown.SetActive(false));
+        }
         RectTransform marker = Get<ClickScrollControl>().MoveItem;
         marker.gameObject.AddComponent<Image>();
         // The timing marker sweeps from -400 to 400 and back, a second each way.
@@ -386,7 +395,7 @@ public class Clip : MonoBehaviour
         if (!fresh) time += Time.deltaTime;
         foreach (KeyValuePair<float, Action> e in events.ToList())
         {
-            if ((fresh ? e.Key <= 0f : e.Key > from && e.Key <= time + 1e-4f) && gameObject.activeInHierarchy) e.Value();
+            if ((fresh ? e.Key <= 0f : e.Key > from + 1e-4f && e.Key <= time + 1e-4f) && gameObject.activeInHierarchy) e.Value();
         }
         fresh = false;
         if (Pose != null) Pose(time);

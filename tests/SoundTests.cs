@@ -38,6 +38,9 @@ public class SoundTests : SceneTest
         Assert.Equal(0f, sound.BgAudioSource.volume);
         Do(scene, "click SoundManager.CloseUnlockUI");
         Assert.Equal(0.3f, sound.BgAudioSource.volume);
+        // A level start plays its art's music, loaded by name.
+        Do(scene, "click MainControl.OpenLevelSelectUI", "click LevelSetting.SelectLevel 1", "click LevelSetting.PlayLevelMovie", "wait 3.1");
+        Assert.True(Playing(scene, "NUTS"));
     }
 
     [Fact]
