@@ -275,7 +275,7 @@ public class Scene
         {
             Clip.On(shown, 1f, () => shown.SetActive(false));
         }
-        RectTransform marker = Get<ClickScrollControl>().MoveItem;
+        RectTransform marker = bar.MoveItem;
         marker.gameObject.AddComponent<Image>();
         // The timing marker sweeps from -400 to 400 and back, a second each way.
         Clip.On(marker.gameObject, float.MaxValue, null).Pose = t =>

@@ -77,21 +77,6 @@ namespace GameDataEditor
 		}
 
 		#region Reset Methods		
-		public void Reset_IsShowUnlock()
-		{
-			GDEDataManager.ResetToDefault( _key, IsShowUnlockKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict );
-			dict.TryGetBool( IsShowUnlockKey, out _IsShowUnlock );
-		}
-		public void Reset_IsPlayOnce()
-		{
-			GDEDataManager.ResetToDefault( _key, IsPlayOnceKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict );
-			dict.TryGetBool( IsPlayOnceKey, out _IsPlayOnce );
-		}
-
 		public void ResetAll()
 		{
 			GDEDataManager.ResetToDefault( _key, IsShowUnlockKey );
@@ -214,35 +199,6 @@ namespace GameDataEditor
 		}
 
 		#region Reset Methods		
-		public void Reset_name()
-		{
-			GDEDataManager.ResetToDefault( _key, nameKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict );
-			dict.TryGetString( nameKey, out _name );
-		}
-		public void Reset_probability()
-		{
-			GDEDataManager.ResetToDefault( _key, probabilityKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict );
-			dict.TryGetFloat( probabilityKey, out _probability );
-		}
-		public void Reset_min()
-		{
-			GDEDataManager.ResetToDefault( _key, minKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict );
-			dict.TryGetFloat( minKey, out _min );
-		}
-		public void Reset_max()
-		{
-			GDEDataManager.ResetToDefault( _key, maxKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict );
-			dict.TryGetFloat( maxKey, out _max );
-		}
-
 		public void ResetAll()
 		{
 			GDEDataManager.ResetToDefault( _key, nameKey );
@@ -310,14 +266,6 @@ namespace GameDataEditor
 		}
 
 		#region Reset Methods		
-		public void Reset_NowLevel()
-		{
-			GDEDataManager.ResetToDefault( _key, NowLevelKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict );
-			dict.TryGetInt( NowLevelKey, out _NowLevel );
-		}
-
 		public void ResetAll()
 		{
 			GDEDataManager.ResetToDefault( _key, NowLevelKey );
