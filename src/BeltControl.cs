@@ -1366,12 +1366,12 @@ public class BeltControl : MonoBehaviour
     public void ClickBigSusi()
     {
         // Handles one tap on the open challenge. IsCanClickSusi is true when no challenge is open,
-        // so taps then do nothing.
+        // so taps then do nothing; nor do taps once the open challenge has all its taps.
         if (this.EatLast)
         {
             return;
         }
-        if (this.IsCanClickSusi)
+        if (this.IsCanClickSusi || (this.ClickType != 2 && this.NowClickTime >= this.NeedClickTime))
         {
             return;
         }
@@ -1439,10 +1439,10 @@ public class BeltControl : MonoBehaviour
                 this.ComboClickObj.SetActive(false);
                 this.CrazyClickObj.SetActive(false);
             }
-            if (this.ClickType != 2)
+            if (this.ClickType == 0)
             {
-                // Reopens belt taps at once; LastClickSusiTime sets this flag again after its
-                // delay.
+                // Reopens at once; the type 0 panel still refuses belt taps until LastClickSusiTime
+                // closes it. The other types reopen belt taps only when LastClickSusiTime finishes.
                 this.IsCanClickSusi = true;
             }
         }

@@ -167,10 +167,15 @@ public class RoundTests : SceneTest
         Assert.Equal(score + 70, (int)belt.NowScore);
         Assert.Equal(combo + 14, scene.Get<ClickScrollControl>().ComboCount);
         Assert.Equal(thirst + 14 * 2.5f, scene.Get<TeaControl>().NowThirstValue);
+        GameObject next = WaitForDish(scene);
         Do(scene, "click BeltControl.ClickBigSusi");
         Assert.Equal(15, (int)belt.ClickTyoe_4_CrazyClickTime);
         Assert.False(belt.BigSuiImage.enabled);
         Assert.False(belt.CrazyClickObj.activeSelf);
+        // Until the finished dish is counted, neither another dish nor another tap is taken.
+        Do(scene, "click BeltControl.ClickBeltSusi " + next.name, "click BeltControl.ClickBigSusi", "wait 0.5");
+        Assert.NotEqual(0, (int)Info(next).ClickTime);
+        Assert.Equal("2", belt.EatDishLessCountText.text);
     }
 
     [Fact]
