@@ -151,10 +151,13 @@ public class NickNameManager : MonoBehaviour
 	{
 		int NowValue = (int)PlayerComponent.NickNameData.NowExp;
 		int TargetValue = NowValue + AddExp;
-		// When experience is already past the bar's max, nothing is shown and the gain is not
-		// added either.
+		// When experience is already past the bar's max, nothing is shown, but the gain is still
+		// added.
 		if(EndUI_ExpSlider.maxValue < NowValue)
+		{
+			PlayerComponent.NickNameData.NowExp += AddExp;
 			return;
+		}
 		// Integer step: adding 95 gives 95/30 = 3, so the loop reaches +90 and the line after the
 		// loop sets the exact target. Gains under 30 give a step of 0.
 		int ShowOneLoopCount = (TargetValue - NowValue)/30;

@@ -17,6 +17,11 @@ public class RankTests : SceneTest
         Assert.Equal(100f, nick.NickUI_ExpSlider.maxValue);
         Assert.Equal(40f, nick.NickUI_ExpSlider.value);
         Assert.False(nick.CanUpArea.activeSelf);
+
+        // Experience from a round's end is kept, also once it is past the bar.
+        nick.ShowEndExpUpAnimation(90);
+        nick.ShowEndExpUpAnimation(90);
+        Assert.Equal(220, (int)scene.Get<PlayerData>().NickNameData.NowExp);
     }
 
     [Fact]
