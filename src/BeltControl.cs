@@ -489,7 +489,8 @@ public class BeltControl : MonoBehaviour
             localPosition.x = Mathf.MoveTowards(this.BeltObjs[i].transform.localPosition.x, this.BeltObjs[i].transform.localPosition.x - 50f, this.Speed * Time.deltaTime);
             this.BeltObjs[i].transform.localPosition = localPosition;
             int num4 = (int)this.BeltObjs[i].GetComponent<BeltInformation>().OrginalPosID;
-            if (this.BeltObjs[i].transform.localPosition.x <= this.TipPosObj.transform.localPosition.x && this.DishObjs[num4].activeInHierarchy)
+            // The tip and its sound start once, as the dish passes the tip position.
+            if (this.BeltObjs[i].transform.localPosition.x <= this.TipPosObj.transform.localPosition.x && this.DishObjs[num4].activeInHierarchy && !this.TipObjs[num3].activeSelf)
             {
                 this.TipObjs[num3].SetActive(true);
                 SoundManager.instance.PlayPass(14);

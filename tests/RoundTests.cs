@@ -88,7 +88,9 @@ public class RoundTests : SceneTest
         Assert.Equal(600f, dish.transform.localPosition.x, 0);
         while (dish.transform.localPosition.x > -300f) scene.Wait(Scene.Frame);
         Assert.True(dish.transform.GetChild(1).gameObject.activeSelf);
-        Do(scene, "wait 1.6");
+        Do(scene, "wait 0.1");
+        Assert.Equal(1, scene.Get<SoundManager>().PassSource.Count(s => s.isPlaying));
+        Do(scene, "wait 1.5");
         Assert.True(belt.NoEatFinishObj.activeSelf);
         Assert.False(belt.IsStartMove);
         Do(scene, "wait 2.1");
