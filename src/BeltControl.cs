@@ -5,10 +5,8 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Token: 0x02000054 RID: 84
 public class BeltControl : MonoBehaviour
 {
-    // Token: 0x0600028D RID: 653 RVA: 0x00012C80 File Offset: 0x00010E80
     private void Start()
     {
         // Caches one entry per belt, in BeltObjs order: its starting x, its dish (child 0), its
@@ -27,13 +25,11 @@ public class BeltControl : MonoBehaviour
         }
     }
 
-    // Token: 0x0600028E RID: 654 RVA: 0x00012D54 File Offset: 0x00010F54
     public void ReplayClick()
     {
         this.StartGame(this.NowLevelParam);
     }
 
-    // Token: 0x0600028F RID: 655 RVA: 0x00012D62 File Offset: 0x00010F62
     public void ClickPauseBtn()
     {
         // Pause is ignored until the countdown has finished and CDOverAndStartGame has set
@@ -47,7 +43,6 @@ public class BeltControl : MonoBehaviour
         this.StartBtn.SetActive(true);
     }
 
-    // Token: 0x06000290 RID: 656 RVA: 0x00012D8B File Offset: 0x00010F8B
     public void ClickStartBtn()
     {
         this.IsPause = false;
@@ -55,7 +50,6 @@ public class BeltControl : MonoBehaviour
         this.StartBtn.SetActive(false);
     }
 
-    // Token: 0x06000291 RID: 657 RVA: 0x00012DAC File Offset: 0x00010FAC
     public void ResetAllBelt()
     {
         // Returns the board to its state before a level: hides overlays, clears tallies and texts,
@@ -156,7 +150,6 @@ public class BeltControl : MonoBehaviour
         this.EatOverDishCount = 0;
     }
 
-    // Token: 0x06000292 RID: 658 RVA: 0x00013250 File Offset: 0x00011450
     public void InitBuySkillIcon(List<int> BuySkillIDList)
     {
         // Shows at most three skill icons, and entries past the third are ignored. Each ID indexes
@@ -184,7 +177,6 @@ public class BeltControl : MonoBehaviour
         }
     }
 
-    // Token: 0x06000293 RID: 659 RVA: 0x000132FA File Offset: 0x000114FA
     public void CDOverAndStartGame()
     {
         // The belt starts moving only here.
@@ -204,7 +196,6 @@ public class BeltControl : MonoBehaviour
         SoundManager.instance.PlayGo(21);
     }
 
-    // Token: 0x06000294 RID: 660 RVA: 0x00013325 File Offset: 0x00011525
     public void UnloadAllFoodSprite()
     {
         // Dropping both references lets Resources.UnloadUnusedAssets free these sprites. A sprite
@@ -214,7 +205,6 @@ public class BeltControl : MonoBehaviour
         Resources.UnloadUnusedAssets();
     }
 
-    // Token: 0x06000295 RID: 661 RVA: 0x00013340 File Offset: 0x00011540
     public void LoadFoodIcon(int ArtType)
     {
         // Appends to LevelSettingComponent.AllFoodImage without clearing it. Belts store ImageID
@@ -332,7 +322,6 @@ public class BeltControl : MonoBehaviour
         }
     }
 
-    // Token: 0x06000296 RID: 662 RVA: 0x00013758 File Offset: 0x00011958
     public void StartGame(Level StartLevel)
     {
         if (this.TeachClickObj != null)
@@ -445,14 +434,12 @@ public class BeltControl : MonoBehaviour
         this.EatDishLessCountText.text = this.NowLevelParam.LevelSettnig.Count.ToString();
     }
 
-    // Token: 0x06000297 RID: 663 RVA: 0x00013AC0 File Offset: 0x00011CC0
     public void SetLifeValue(int Value)
     {
         this.LifeValueText.text = Value.ToString();
         this.LifeVelue = Value;
     }
 
-    // Token: 0x06000298 RID: 664 RVA: 0x00013ADC File Offset: 0x00011CDC
     private void Update()
     {
         if (this.IsPause)
@@ -520,7 +507,6 @@ public class BeltControl : MonoBehaviour
         }
     }
 
-    // Token: 0x06000299 RID: 665 RVA: 0x00013E30 File Offset: 0x00012030
     private IEnumerator DealyToLose()
     {
         // This part runs inside StartCoroutine before the first yield, so the belt stops in the
@@ -540,7 +526,6 @@ public class BeltControl : MonoBehaviour
         yield break;
     }
 
-    // Token: 0x0600029A RID: 666 RVA: 0x00013E3F File Offset: 0x0001203F
     public void StopAllAnim()
     {
         this.ComboClickObj.SetActive(false);
@@ -548,7 +533,6 @@ public class BeltControl : MonoBehaviour
         SoundManager.instance.SetBg2Stop();
     }
 
-    // Token: 0x0600029B RID: 667 RVA: 0x00013E69 File Offset: 0x00012069
     public void LoadSuccessResourcesUI()
     {
         this.End_Success_Movie_0_Bg.sprite = Resources.Load<Sprite>("EndSuccess/Movie_0_bg");
@@ -560,7 +544,6 @@ public class BeltControl : MonoBehaviour
         this.End_Success_Movie_1_Word_2.sprite = Resources.Load<Sprite>("EndSuccess/w3");
     }
 
-    // Token: 0x0600029C RID: 668 RVA: 0x00013EA8 File Offset: 0x000120A8
     public void UnLoadSuccessResourcesUI()
     {
         this.End_Success_Movie_0_Bg.sprite = null;
@@ -573,18 +556,15 @@ public class BeltControl : MonoBehaviour
         Resources.UnloadUnusedAssets();
     }
 
-    // Token: 0x0600029D RID: 669 RVA: 0x000020CD File Offset: 0x000002CD
     public void LoadFailResourcesUI()
     {
     }
 
-    // Token: 0x0600029E RID: 670 RVA: 0x00013F0D File Offset: 0x0001210D
     public void UnLoadFailResourcesUI()
     {
         Resources.UnloadUnusedAssets();
     }
 
-    // Token: 0x0600029F RID: 671 RVA: 0x00013F14 File Offset: 0x00012114
     public void PlayEndMovieAndReadyToEndComputer()
     {
         this.NickNameManagerComponent.UpdateAllGameNickUIIcon();
@@ -597,7 +577,6 @@ public class BeltControl : MonoBehaviour
         this.UnLoadFailResourcesUI();
     }
 
-    // Token: 0x060002A0 RID: 672 RVA: 0x00013F68 File Offset: 0x00012168
     public void SpawnLastCashObj(GameObject SpawnBelt)
     {
         // ClickTime 1 gets this belt past ClickBeltSusi's ClickTime == 0 guard. ClickType -1 sends
@@ -614,7 +593,6 @@ public class BeltControl : MonoBehaviour
         this.IsSpawnLastCashObj = true;
     }
 
-    // Token: 0x060002A1 RID: 673 RVA: 0x00013FE4 File Offset: 0x000121E4
     public void CheckSpawnLevelSusi(GameObject SpawnBelt)
     {
         // Tutorial pause: once the first tutorial dish has spawned and two more belts have
@@ -727,7 +705,6 @@ public class BeltControl : MonoBehaviour
         }
     }
 
-    // Token: 0x060002A2 RID: 674 RVA: 0x000142F0 File Offset: 0x000124F0
     public void CheckSpawnLevelSusiForRandom(GameObject SpawnBelt, int SpawnLevel = 0)
     {
         // Uses the same gating as CheckSpawnLevelSusi, but the type, tap count and gap are random,
@@ -871,7 +848,6 @@ public class BeltControl : MonoBehaviour
         }
     }
 
-    // Token: 0x060002A3 RID: 675 RVA: 0x00014664 File Offset: 0x00012864
     public void CheckSpawnLevelSusiForRandomForTimeSpawn(GameObject SpawnBelt, int SpawnLevel = 0)
     {
         // Timed-mode spawner. A dish comes only when TimeSpawn is set and at least a second has
@@ -1042,7 +1018,6 @@ public class BeltControl : MonoBehaviour
         }
     }
 
-    // Token: 0x060002A4 RID: 676 RVA: 0x00014A10 File Offset: 0x00012C10
     public void CheckSpawnLevelSusiForInfinity(GameObject SpawnBelt)
     {
         // Endless spawner, with no end and no last-cash dish. Type 1 takes 10 to 99 taps. The gap
@@ -1144,7 +1119,6 @@ public class BeltControl : MonoBehaviour
         }
     }
 
-    // Token: 0x060002A5 RID: 677 RVA: 0x00014C57 File Offset: 0x00012E57
     public void ChangeSlotInfoAndResetPos(int BeltID, GameObject ReadyChangeObj)
     {
         // NowIndex counts down by one on each trip back to the start and wraps from 0 to the last
@@ -1206,7 +1180,6 @@ public class BeltControl : MonoBehaviour
         }
     }
 
-    // Token: 0x060002A6 RID: 678 RVA: 0x00014C93 File Offset: 0x00012E93
     public void Teach_Type_0_Over()
     {
         // Undoes what ClickBeltSusi did for the first type 0 tutorial: shows MoveItem again and
@@ -1217,7 +1190,6 @@ public class BeltControl : MonoBehaviour
         this.IsTeachType0Mode = false;
     }
 
-    // Token: 0x060002A7 RID: 679 RVA: 0x00014CBF File Offset: 0x00012EBF
     public void Teach_Type_2_Over()
     {
         // The tap count was held in RecordClickTime while the tutorial was open; the mini game
@@ -1228,7 +1200,6 @@ public class BeltControl : MonoBehaviour
         this.IsTeachType1Mode = false;
     }
 
-    // Token: 0x060002A8 RID: 680 RVA: 0x00014CE7 File Offset: 0x00012EE7
     public void Teach_Drink()
     {
         this.Teach_DrinkObj.SetActive(false);
@@ -1236,7 +1207,6 @@ public class BeltControl : MonoBehaviour
         this.IsStartMove = true;
     }
 
-    // Token: 0x060002A9 RID: 681 RVA: 0x00014D04 File Offset: 0x00012F04
     public void ClickBeltSusi(GameObject obj)
     {
         // Only one challenge runs at a time. IsCanClickSusi is false while one is open, and taps
@@ -1350,7 +1320,6 @@ public class BeltControl : MonoBehaviour
         obj.GetComponent<BeltInformation>().ClickTime = 0;
     }
 
-    // Token: 0x060002AA RID: 682 RVA: 0x00015123 File Offset: 0x00013323
     public void AddScore(int AddScoreValue)
     {
         this.NowScore += AddScoreValue;
@@ -1363,7 +1332,6 @@ public class BeltControl : MonoBehaviour
         this.NowScoreText.text = this.NowScore.ToString("#,##0");
     }
 
-    // Token: 0x060002AB RID: 683 RVA: 0x0001515C File Offset: 0x0001335C
     public void ClickBigSusi()
     {
         // Handles one tap on the open challenge. IsCanClickSusi is true when no challenge is open,
@@ -1449,7 +1417,6 @@ public class BeltControl : MonoBehaviour
         }
     }
 
-    // Token: 0x060002AC RID: 684 RVA: 0x00015405 File Offset: 0x00013605
     public void TaiCoEatFinish()
     {
         // Closes a type 2 challenge. It leaves IsCanClickSusi false, so belt taps reopen only when
@@ -1492,7 +1459,6 @@ public class BeltControl : MonoBehaviour
         this.FDGameServiceomponent.UpdateComboHit((int)this.MaxComboTime);
     }
 
-    // Token: 0x060002AD RID: 685 RVA: 0x0001544A File Offset: 0x0001364A
     public void ShowEndComputerUI()
     {
         SoundManager.instance.SetBgAudioByResources("End");
@@ -1500,7 +1466,6 @@ public class BeltControl : MonoBehaviour
         base.StartCoroutine(this.PlayPerfactHitCount());
     }
 
-    // Token: 0x060002AE RID: 686 RVA: 0x00015474 File Offset: 0x00013674
     private IEnumerator PlayPerfactHitCount()
     {
         yield return new WaitForSeconds(1f);
@@ -1527,7 +1492,6 @@ public class BeltControl : MonoBehaviour
         yield break;
     }
 
-    // Token: 0x060002AF RID: 687 RVA: 0x0001547C File Offset: 0x0001367C
     private IEnumerator PlayGoodHitCount()
     {
         int delta = (int)this.ClickTyoe_1_GoodTime / 20;
@@ -1548,7 +1512,6 @@ public class BeltControl : MonoBehaviour
         yield break;
     }
 
-    // Token: 0x060002B0 RID: 688 RVA: 0x00015484 File Offset: 0x00013684
     private IEnumerator PlayBadHitCount()
     {
         int delta = (int)this.ClickTyoe_2_BadTime / 20;
@@ -1569,7 +1532,6 @@ public class BeltControl : MonoBehaviour
         yield break;
     }
 
-    // Token: 0x060002B1 RID: 689 RVA: 0x0001548C File Offset: 0x0001368C
     private IEnumerator PlayMissHitCount()
     {
         int delta = (int)this.ClickTyoe_3_MissTime / 20;
@@ -1590,7 +1552,6 @@ public class BeltControl : MonoBehaviour
         yield break;
     }
 
-    // Token: 0x060002B2 RID: 690 RVA: 0x00015494 File Offset: 0x00013694
     private IEnumerator PlayMaxComboCount()
     {
         int delta = (int)this.MaxComboTime / 20;
@@ -1611,7 +1572,6 @@ public class BeltControl : MonoBehaviour
         yield break;
     }
 
-    // Token: 0x060002B3 RID: 691 RVA: 0x0001549C File Offset: 0x0001369C
     private IEnumerator PlayTotalScoreCount()
     {
         int TotalScore = (int)this.NowScore;
@@ -1695,7 +1655,6 @@ public class BeltControl : MonoBehaviour
         yield break;
     }
 
-    // Token: 0x060002B4 RID: 692 RVA: 0x000154A4 File Offset: 0x000136A4
     private IEnumerator PlayMoneyGet()
     {
         // Endless mode never pays coins, whatever IsWin held.
@@ -1790,7 +1749,6 @@ public class BeltControl : MonoBehaviour
         yield break;
     }
 
-    // Token: 0x060002B5 RID: 693 RVA: 0x000154AC File Offset: 0x000136AC
     private IEnumerator EatLastCash()
     {
         this.EatFinishObj.SetActive(true);
@@ -1827,7 +1785,6 @@ public class BeltControl : MonoBehaviour
         yield break;
     }
 
-    // Token: 0x060002B6 RID: 694 RVA: 0x000154BB File Offset: 0x000136BB
     private IEnumerator LastClickSusiTime()
     {
         // 0.45 s after a challenge ends, this closes the type 0 panel, counts the dish as eaten
@@ -1852,385 +1809,259 @@ public class BeltControl : MonoBehaviour
         yield break;
     }
 
-    // Token: 0x04000249 RID: 585
     public PlayerData PlayerDataComponent;
 
-    // Token: 0x0400024A RID: 586
     public List<GameObject> BeltObjs = new List<GameObject>();
 
-    // Token: 0x0400024B RID: 587
     public List<GameObject> DishObjs = new List<GameObject>();
 
-    // Token: 0x0400024C RID: 588
     public List<Image> SusiImage = new List<Image>();
 
-    // Token: 0x0400024D RID: 589
     public List<GameObject> TipObjs = new List<GameObject>();
 
     public List<GameObject> LifeObjs = new List<GameObject>();
 
-    // Token: 0x0400024E RID: 590
     public GameObject EndPosObj;
 
-    // Token: 0x0400024F RID: 591
     public GameObject StartPosObj;
 
-    // Token: 0x04000250 RID: 592
     public LevelSetting LevelSettingComponent;
 
-    // Token: 0x04000251 RID: 593
     public Image BigSuiImage;
 
-    // Token: 0x04000252 RID: 594
     public Text ClickValue;
 
-    // Token: 0x04000253 RID: 595
     public GameObject EatFinishObj;
 
-    // Token: 0x04000254 RID: 596
     public GameObject NoEatFinishObj;
 
-    // Token: 0x04000255 RID: 597
     public GameObject TipPosObj;
 
-    // Token: 0x04000256 RID: 598
     public ClickScrollControl ClickScrollControlComponent;
 
-    // Token: 0x04000257 RID: 599
     public MainControl MainControlComponent;
 
-    // Token: 0x04000258 RID: 600
     public Text LifeValueText;
 
-    // Token: 0x04000259 RID: 601
     public GameObject ComboClickObj;
 
-    // Token: 0x0400025A RID: 602
     public Text NowScoreText;
 
-    // Token: 0x0400025B RID: 603
     public Text EatDishLessCountText;
 
-    // Token: 0x0400025C RID: 604
     private ObscuredInt LifeVelue = 0;
 
-    // Token: 0x0400025D RID: 605
     public GameObject ClickScrollAreaObj;
 
-    // Token: 0x0400025E RID: 606
     public GameObject ClickScrollAreaObjType2;
 
-    // Token: 0x0400025F RID: 607
     public GameObject CDStartObj;
 
-    // Token: 0x04000260 RID: 608
     public TeaControl TeaControlComponent;
 
-    // Token: 0x04000261 RID: 609
     public GameObject CrazyClickObj;
 
-    // Token: 0x04000262 RID: 610
     public GameObject EndComputerObj;
 
-    // Token: 0x04000263 RID: 611
     public GameObject End_SuccessObj;
 
-    // Token: 0x04000264 RID: 612
     public GameObject End_FailedObj;
 
-    // Token: 0x04000265 RID: 613
     public GameObject End_NewScoreObj;
 
-    // Token: 0x04000266 RID: 614
     public SkillManager SkillManagerComponent;
 
-    // Token: 0x04000267 RID: 615
     public GameObject End_AddScoreAnimObj;
 
-    // Token: 0x04000268 RID: 616
     public GameObject End_AddMoneyAnimObj;
 
-    // Token: 0x04000269 RID: 617
     public Text End_AddScoreAnimText;
 
-    // Token: 0x0400026A RID: 618
     public Text End_AddMoneyAnimText;
 
-    // Token: 0x0400026B RID: 619
     public ControlGameType2 ControlGameType2Component;
 
-    // Token: 0x0400026C RID: 620
     public NickNameManager NickNameManagerComponent;
 
-    // Token: 0x0400026D RID: 621
     public Image End_NextToMainImage;
 
-    // Token: 0x0400026E RID: 622
     public Text TimeText;
 
-    // Token: 0x0400026F RID: 623
     public GameObject TimeObj;
 
-    // Token: 0x04000270 RID: 624
     public GameObject TeachClickObj;
 
-    // Token: 0x04000271 RID: 625
     public GameObject PauseBtn;
 
-    // Token: 0x04000272 RID: 626
     public GameObject StartBtn;
 
-    // Token: 0x04000273 RID: 627
     private bool IsPause;
 
-    // Token: 0x04000274 RID: 628
     public Image BuySkill_0_Img;
 
-    // Token: 0x04000275 RID: 629
     public Image BuySkill_1_Img;
 
-    // Token: 0x04000276 RID: 630
     public Image BuySkill_2_Img;
 
-    // Token: 0x04000277 RID: 631
     private bool IsCdOver;
 
-    // Token: 0x04000278 RID: 632
     public GameObject BuySkillObj;
 
-    // Token: 0x04000279 RID: 633
     public BuySkillToGame BuySkillToGameComponent;
 
-    // Token: 0x0400027A RID: 634
     private List<float> OrginlBeltPos = new List<float>();
 
-    // Token: 0x0400027B RID: 635
     private Sprite[] AllAprite;
 
-    // Token: 0x0400027C RID: 636
     private Level NowLevelParam;
 
-    // Token: 0x0400027D RID: 637
     public ObscuredInt NowScore = 0;
 
-    // Token: 0x0400027E RID: 638
     public ObscuredInt ScoreTyoe_0_PerfactScore = 10;
 
-    // Token: 0x0400027F RID: 639
     public ObscuredInt ScoreTyoe_1_GoodScore = 5;
 
-    // Token: 0x04000280 RID: 640
     public ObscuredInt ScoreTyoe_2_BadScore = 1;
 
-    // Token: 0x04000281 RID: 641
     public ObscuredInt ScoreTyoe_3_MissScore = 0;
 
-    // Token: 0x04000282 RID: 642
     public ObscuredInt ScoreTyoe_4_CrazyClickScore = 5;
 
-    // Token: 0x04000283 RID: 643
     public ObscuredInt ClickTyoe_0_PerfactTime = 0;
 
-    // Token: 0x04000284 RID: 644
     public ObscuredInt ClickTyoe_1_GoodTime = 0;
 
-    // Token: 0x04000285 RID: 645
     public ObscuredInt ClickTyoe_2_BadTime = 0;
 
-    // Token: 0x04000286 RID: 646
     public ObscuredInt ClickTyoe_3_MissTime = 0;
 
-    // Token: 0x04000287 RID: 647
     public ObscuredInt ClickTyoe_4_CrazyClickTime = 0;
 
-    // Token: 0x04000288 RID: 648
     private int StartDishCount;
 
-    // Token: 0x04000289 RID: 649
     public float Speed = 10f;
 
-    // Token: 0x0400028A RID: 650
     private int PassDishCount = -1;
 
-    // Token: 0x0400028B RID: 651
     private bool IsCanClickSusi = true;
 
-    // Token: 0x0400028C RID: 652
     public ObscuredFloat LessDiskPercent = 0f;
 
-    // Token: 0x0400028D RID: 653
     private ObscuredFloat NeedEatTime = 0f;
 
-    // Token: 0x0400028E RID: 654
     private bool IsTeachType0Mode;
 
-    // Token: 0x0400028F RID: 655
     public ObscuredFloat ThirstValue = 2f;
 
-    // Token: 0x04000290 RID: 656
     private bool IsTeachType1Mode;
 
-    // Token: 0x04000291 RID: 657
     private bool IsTeachDrink;
 
-    // Token: 0x04000292 RID: 658
     public bool IsStartMove;
 
-    // Token: 0x04000293 RID: 659
     public ObscuredInt NormalHit = 0;
 
-    // Token: 0x04000294 RID: 660
     public ObscuredInt ComboHit = 0;
 
-    // Token: 0x04000295 RID: 661
     private ObscuredInt EatOverDishCount = 0;
 
-    // Token: 0x04000296 RID: 662
     public ObscuredInt MaxComboTime = 0;
 
-    // Token: 0x04000297 RID: 663
     private bool TimeSpawn;
 
-    // Token: 0x04000298 RID: 664
     public Image End_Success_Movie_0_Bg;
 
-    // Token: 0x04000299 RID: 665
     public Image End_Success_Movie_0_Word;
 
-    // Token: 0x0400029A RID: 666
     public Image End_Success_Movie_1_Bg;
 
-    // Token: 0x0400029B RID: 667
     public Image End_Success_Movie_1_Boss;
 
-    // Token: 0x0400029C RID: 668
     public Image End_Success_Movie_1_Word_0;
 
-    // Token: 0x0400029D RID: 669
     public Image End_Success_Movie_1_Word_1;
 
-    // Token: 0x0400029E RID: 670
     public Image End_Success_Movie_1_Word_2;
 
-    // Token: 0x0400029F RID: 671
     public GameObject ENDM_SuccessObj;
 
-    // Token: 0x040002A0 RID: 672
     public GameObject ENDM_FailedObj;
 
-    // Token: 0x040002A1 RID: 673
     private ObscuredInt BackupExp = 0;
 
-    // Token: 0x040002A2 RID: 674
     public Sprite LastCashSprite;
 
-    // Token: 0x040002A3 RID: 675
     private int PassLastCount = 0;
 
-    // Token: 0x040002A4 RID: 676
     private bool IsSpawnLastCashObj;
 
-    // Token: 0x040002A5 RID: 677
     private GameObject RecordTeachObj;
 
-    // Token: 0x040002A6 RID: 678
     private int NowSpawnDishCount = 0;
 
-    // Token: 0x040002A7 RID: 679
     private float LastSpawnTime;
 
-    // Token: 0x040002A8 RID: 680
     private ObscuredInt FinalTotalScore = 0;
 
-    // Token: 0x040002A9 RID: 681
     public bool IsHitConnect;
 
     private bool IsNewHighScore;
 
-    // Token: 0x040002AA RID: 682
     public ObscuredBool IsSkillMoneyDouble = false;
 
-    // Token: 0x040002AB RID: 683
     public ObscuredInt SkillMoneyDoubleNumber = 10;
 
-    // Token: 0x040002AC RID: 684
     public ObscuredBool IsSkillScoreDouble = false;
 
-    // Token: 0x040002AD RID: 685
     public ObscuredInt SkillScoreDoubleNumber = 10;
 
-    // Token: 0x040002AE RID: 686
     private int NeedClickTime;
 
-    // Token: 0x040002AF RID: 687
     private int NowClickTime;
 
-    // Token: 0x040002B0 RID: 688
     private bool EatLast;
 
-    // Token: 0x040002B1 RID: 689
     private ObscuredBool IsWin = false;
 
-    // Token: 0x040002B2 RID: 690
     private int ClickType;
 
-    // Token: 0x040002B3 RID: 691
     public GameObject Teach_Type_0;
 
-    // Token: 0x040002B4 RID: 692
     public GameObject Teach_Type_2;
 
-    // Token: 0x040002B5 RID: 693
     private int RecordClickTime;
 
-    // Token: 0x040002B6 RID: 694
     public GameObject Teach_DrinkObj;
 
-    // Token: 0x040002B7 RID: 695
     public FDGameService FDGameServiceomponent;
 
-    // Token: 0x040002B8 RID: 696
     public Text NormalHitText;
 
-    // Token: 0x040002B9 RID: 697
     public Text NormalHitScoreText;
 
-    // Token: 0x040002BA RID: 698
     public Text ComboHitText;
 
-    // Token: 0x040002BB RID: 699
     public Text ConboHitScoreText;
 
-    // Token: 0x040002BC RID: 700
     public Text TotalScoreText;
 
-    // Token: 0x040002BD RID: 701
     public Text TotalMoneyText;
 
-    // Token: 0x040002BE RID: 702
     public Text New_PerfaceClick_Text;
 
-    // Token: 0x040002BF RID: 703
     public Text New_GoodClick_Text;
 
-    // Token: 0x040002C0 RID: 704
     public Text New_BadClick_Text;
 
-    // Token: 0x040002C1 RID: 705
     public Text New_MissClick_Text;
 
-    // Token: 0x040002C2 RID: 706
     public Text New_MaxClick_Text;
 
-    // Token: 0x040002C3 RID: 707
     public Text AddMoneyPercentText;
 
-    // Token: 0x040002C4 RID: 708
     public GameObject AddMoneyObj;
 
-    // Token: 0x040002C5 RID: 709
     public Text AddScorePercentText;
 
-    // Token: 0x040002C6 RID: 710
     public GameObject AddScoreObj;
 }
