@@ -13,15 +13,15 @@ public class BeltControl : MonoBehaviour
         // warning tip (child 1) and the dish's Image (child 0 of the dish). Later lookups index
         // these lists by a belt's OrginalPosID, so that ID has to match the belt's position in
         // BeltObjs.
-        int num = 0;
+        int index = 0;
         foreach (GameObject gameObject in this.BeltObjs)
         {
             this.OrginlBeltPos.Add(gameObject.transform.localPosition.x);
-            gameObject.GetComponent<BeltInformation>().NowIndex = num;
+            gameObject.GetComponent<BeltInformation>().NowIndex = index;
             this.DishObjs.Add(gameObject.transform.GetChild(0).gameObject);
             this.TipObjs.Add(gameObject.transform.GetChild(1).gameObject);
             this.SusiImage.Add(gameObject.transform.GetChild(0).GetChild(0).GetComponent<Image>());
-            num++;
+            index++;
         }
     }
 
@@ -224,99 +224,99 @@ public class BeltControl : MonoBehaviour
         if (ArtType == 1)
         {
             this.AllAprite = Resources.LoadAll<Sprite>("food/JP");
-            for (int j = 0; j < this.AllAprite.Length; j++)
+            for (int i = 0; i < this.AllAprite.Length; i++)
             {
-                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[j]);
+                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[i]);
             }
             this.AllAprite = null;
             this.AllAprite = Resources.LoadAll<Sprite>("food/Special");
-            for (int k = 0; k < this.AllAprite.Length; k++)
+            for (int i = 0; i < this.AllAprite.Length; i++)
             {
-                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[k]);
+                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[i]);
             }
             return;
         }
         if (ArtType == 2)
         {
             this.AllAprite = Resources.LoadAll<Sprite>("food/USA");
-            for (int l = 0; l < this.AllAprite.Length; l++)
+            for (int i = 0; i < this.AllAprite.Length; i++)
             {
-                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[l]);
+                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[i]);
             }
             this.AllAprite = null;
             this.AllAprite = Resources.LoadAll<Sprite>("food/Special");
-            for (int m = 0; m < this.AllAprite.Length; m++)
+            for (int i = 0; i < this.AllAprite.Length; i++)
             {
-                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[m]);
+                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[i]);
             }
             return;
         }
         if (ArtType == 5)
         {
             this.AllAprite = Resources.LoadAll<Sprite>("food/India");
-            for (int n = 0; n < this.AllAprite.Length; n++)
+            for (int i = 0; i < this.AllAprite.Length; i++)
             {
-                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[n]);
+                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[i]);
             }
             this.AllAprite = null;
             this.AllAprite = Resources.LoadAll<Sprite>("food/Special");
-            for (int num = 0; num < this.AllAprite.Length; num++)
+            for (int i = 0; i < this.AllAprite.Length; i++)
             {
-                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[num]);
+                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[i]);
             }
             return;
         }
         else if (ArtType == 7)
         {
             this.AllAprite = Resources.LoadAll<Sprite>("food/JP");
-            for (int num2 = 0; num2 < this.AllAprite.Length; num2++)
+            for (int i = 0; i < this.AllAprite.Length; i++)
             {
-                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[num2]);
+                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[i]);
             }
             this.AllAprite = null;
             this.AllAprite = Resources.LoadAll<Sprite>("food/Special");
-            for (int num3 = 0; num3 < this.AllAprite.Length; num3++)
+            for (int i = 0; i < this.AllAprite.Length; i++)
             {
-                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[num3]);
+                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[i]);
             }
             return;
         }
         else if (ArtType == 8)
         {
             this.AllAprite = Resources.LoadAll<Sprite>("food/China");
-            for (int num4 = 0; num4 < this.AllAprite.Length; num4++)
+            for (int i = 0; i < this.AllAprite.Length; i++)
             {
-                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[num4]);
+                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[i]);
             }
             this.AllAprite = null;
             this.AllAprite = Resources.LoadAll<Sprite>("food/Special");
-            for (int num5 = 0; num5 < this.AllAprite.Length; num5++)
+            for (int i = 0; i < this.AllAprite.Length; i++)
             {
-                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[num5]);
+                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[i]);
             }
             return;
         }
         else if (ArtType == 10)
         {
             this.AllAprite = Resources.LoadAll<Sprite>("food/Itali");
-            for (int num6 = 0; num6 < this.AllAprite.Length; num6++)
+            for (int i = 0; i < this.AllAprite.Length; i++)
             {
-                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[num6]);
+                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[i]);
             }
             this.AllAprite = null;
             this.AllAprite = Resources.LoadAll<Sprite>("food/Special");
-            for (int num7 = 0; num7 < this.AllAprite.Length; num7++)
+            for (int i = 0; i < this.AllAprite.Length; i++)
             {
-                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[num7]);
+                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[i]);
             }
             return;
         }
         else
         {
             this.AllAprite = Resources.LoadAll<Sprite>("food");
-            for (int num8 = 0; num8 < this.AllAprite.Length; num8++)
+            for (int i = 0; i < this.AllAprite.Length; i++)
             {
-                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[num8]);
+                this.LevelSettingComponent.AllFoodImage.Add(this.AllAprite[i]);
             }
             return;
         }
@@ -421,7 +421,7 @@ public class BeltControl : MonoBehaviour
         if (this.NowLevelParam.GameType == 1)
         {
             this.TimeSpawn = true;
-            this.NeedEatTime = (float)this.NowLevelParam.EatTime;
+            this.NeedEatTime = this.NowLevelParam.EatTime;
             this.TimeText.text = this.NowLevelParam.EatTime.ToString();
             this.TimeObj.SetActive(true);
             // This needs at least one LevelSettnig entry; its Interval sets the gap before the
@@ -469,24 +469,23 @@ public class BeltControl : MonoBehaviour
         for (int i = 0; i < this.BeltObjs.Count; i++)
         {
             Vector3 localPosition = this.BeltObjs[i].transform.localPosition;
-            int num3 = (int)this.BeltObjs[i].GetComponent<BeltInformation>().OrginalPosID;
+            int beltID = this.BeltObjs[i].GetComponent<BeltInformation>().OrginalPosID;
             // Mathf.MoveTowards toward x - 50, with a step of Speed * deltaTime, moves each belt
             // left by that step but never more than 50 units in one frame. At Speed 200 and 0.016
             // s per frame that is 3.2 units; a 0.5 s hitch would ask for 100 but moves only 50.
             localPosition.x = Mathf.MoveTowards(this.BeltObjs[i].transform.localPosition.x, this.BeltObjs[i].transform.localPosition.x - 50f, this.Speed * Time.deltaTime);
             this.BeltObjs[i].transform.localPosition = localPosition;
-            int num4 = (int)this.BeltObjs[i].GetComponent<BeltInformation>().OrginalPosID;
             // The tip and its sound start once, as the dish passes the tip position.
-            if (this.BeltObjs[i].transform.localPosition.x <= this.TipPosObj.transform.localPosition.x && this.DishObjs[num4].activeInHierarchy && !this.TipObjs[num3].activeSelf)
+            if (this.BeltObjs[i].transform.localPosition.x <= this.TipPosObj.transform.localPosition.x && this.DishObjs[beltID].activeInHierarchy && !this.TipObjs[beltID].activeSelf)
             {
-                this.TipObjs[num3].SetActive(true);
+                this.TipObjs[beltID].SetActive(true);
                 SoundManager.instance.PlayPass(14);
             }
             if (this.BeltObjs[i].transform.localPosition.x <= this.EndPosObj.transform.localPosition.x)
             {
                 // A dish still on the belt at the end position costs a life. Lives are clamped at
                 // zero, and reaching zero starts the loss sequence.
-                if (this.DishObjs[num4].activeInHierarchy)
+                if (this.DishObjs[beltID].activeInHierarchy)
                 {
                     this.LifeVelue--;
                     if (this.LifeVelue < 0)
@@ -501,8 +500,8 @@ public class BeltControl : MonoBehaviour
                 }
                 // Every belt that reaches the end is emptied and sent back to the start, whether
                 // or not it held a dish.
-                this.DishObjs[num4].SetActive(false);
-                this.ChangeSlotInfoAndResetPos(num3, this.BeltObjs[i]);
+                this.DishObjs[beltID].SetActive(false);
+                this.ChangeSlotInfoAndResetPos(beltID, this.BeltObjs[i]);
             }
         }
     }
@@ -586,9 +585,9 @@ public class BeltControl : MonoBehaviour
         SpawnBelt.GetComponent<BeltInformation>().ImageID = -1;
         SpawnBelt.GetComponent<BeltInformation>().ClickTime = 1;
         SpawnBelt.transform.GetChild(0).GetComponent<Image>().color = Color.gray;
-        int num = (int)SpawnBelt.GetComponent<BeltInformation>().OrginalPosID;
-        this.DishObjs[num].SetActive(true);
-        this.SusiImage[num].sprite = this.LastCashSprite;
+        int beltID = SpawnBelt.GetComponent<BeltInformation>().OrginalPosID;
+        this.DishObjs[beltID].SetActive(true);
+        this.SusiImage[beltID].sprite = this.LastCashSprite;
         // Once this is set, later recycles stop counting and no second last-cash dish is placed.
         this.IsSpawnLastCashObj = true;
     }
@@ -628,12 +627,11 @@ public class BeltControl : MonoBehaviour
                 }
                 return;
             }
-            int num = (int)SpawnBelt.GetComponent<BeltInformation>().OrginalPosID;
-            this.DishObjs[num].SetActive(true);
-            int num2 = 0;
-            num2 = UnityEngine.Random.Range(0, this.LevelSettingComponent.AllFoodImage.Count);
-            this.SusiImage[num].sprite = this.LevelSettingComponent.AllFoodImage[num2];
-            SpawnBelt.GetComponent<BeltInformation>().ImageID = num2;
+            int beltID = SpawnBelt.GetComponent<BeltInformation>().OrginalPosID;
+            this.DishObjs[beltID].SetActive(true);
+            int imageID = UnityEngine.Random.Range(0, this.LevelSettingComponent.AllFoodImage.Count);
+            this.SusiImage[beltID].sprite = this.LevelSettingComponent.AllFoodImage[imageID];
+            SpawnBelt.GetComponent<BeltInformation>().ImageID = imageID;
             SpawnBelt.GetComponent<BeltInformation>().ClickType = this.NowLevelParam.LevelSettnig[this.NowSpawnDishCount].Type;
             int type = this.NowLevelParam.LevelSettnig[this.NowSpawnDishCount].Type;
             // LessDiskPercent trims the taps needed: ClickCount minus the rounded-up share, never
@@ -641,9 +639,9 @@ public class BeltControl : MonoBehaviour
             // raised to 1.
             if (this.LessDiskPercent != 0f)
             {
-                int num3 = this.NowLevelParam.LevelSettnig[this.NowSpawnDishCount].ClickCount;
-                float num4 = (float)num3 * this.LessDiskPercent;
-                int clickTime = num3 - (int)Mathf.Ceil(num4);
+                int clickCount = this.NowLevelParam.LevelSettnig[this.NowSpawnDishCount].ClickCount;
+                float lessCount = (float)clickCount * this.LessDiskPercent;
+                int clickTime = clickCount - (int)Mathf.Ceil(lessCount);
                 if (clickTime <= 0)
                 {
                     clickTime = 1;
@@ -725,15 +723,15 @@ public class BeltControl : MonoBehaviour
                 }
                 return;
             }
-            int num = (int)SpawnBelt.GetComponent<BeltInformation>().OrginalPosID;
-            this.DishObjs[num].SetActive(true);
-            int num2 = UnityEngine.Random.Range(0, this.LevelSettingComponent.AllFoodImage.Count - 1);
-            this.SusiImage[num].sprite = this.LevelSettingComponent.AllFoodImage[num2];
-            int num3 = UnityEngine.Random.Range(0, 3);
+            int beltID = SpawnBelt.GetComponent<BeltInformation>().OrginalPosID;
+            this.DishObjs[beltID].SetActive(true);
+            int imageID = UnityEngine.Random.Range(0, this.LevelSettingComponent.AllFoodImage.Count - 1);
+            this.SusiImage[beltID].sprite = this.LevelSettingComponent.AllFoodImage[imageID];
+            int clickType = UnityEngine.Random.Range(0, 3);
             // Tap ranges: type 0 takes 3 to 9 and type 2 takes 3 to 14. Type 1 takes 20 to 49 at
             // level 0 and 30 to 109 at level 1; any other level leaves type 1 at 5.
             int clickTime = 5;
-            if (num3 == 1)
+            if (clickType == 1)
             {
                 if (SpawnLevel == 0)
                 {
@@ -744,7 +742,7 @@ public class BeltControl : MonoBehaviour
                     clickTime = UnityEngine.Random.Range(30, 110);
                 }
             }
-            else if (num3 == 0)
+            else if (clickType == 0)
             {
                 clickTime = UnityEngine.Random.Range(3, 10);
             }
@@ -752,32 +750,31 @@ public class BeltControl : MonoBehaviour
             {
                 clickTime = UnityEngine.Random.Range(3, 15);
             }
-            SpawnBelt.GetComponent<BeltInformation>().ClickType = num3;
-            SpawnBelt.GetComponent<BeltInformation>().ImageID = num2;
+            SpawnBelt.GetComponent<BeltInformation>().ClickType = clickType;
+            SpawnBelt.GetComponent<BeltInformation>().ImageID = imageID;
             if (this.LessDiskPercent != 0f)
             {
-                int num4 = clickTime;
-                float num5 = (float)num4 * this.LessDiskPercent;
-                int clickTime2 = num4 - (int)Mathf.Ceil(num5);
-                if (clickTime2 <= 0)
+                float lessCount = (float)clickTime * this.LessDiskPercent;
+                int trimmedClickTime = clickTime - (int)Mathf.Ceil(lessCount);
+                if (trimmedClickTime <= 0)
                 {
-                    clickTime2 = 1;
+                    trimmedClickTime = 1;
                 }
-                SpawnBelt.GetComponent<BeltInformation>().ClickTime = clickTime2;
+                SpawnBelt.GetComponent<BeltInformation>().ClickTime = trimmedClickTime;
             }
             else
             {
                 SpawnBelt.GetComponent<BeltInformation>().ClickTime = clickTime;
             }
-            if (num3 == 0)
+            if (clickType == 0)
             {
                 SpawnBelt.transform.GetChild(0).GetComponent<Image>().color = Color.white;
             }
-            else if (num3 == 1)
+            else if (clickType == 1)
             {
                 SpawnBelt.transform.GetChild(0).GetComponent<Image>().color = Color.red;
             }
-            else if (num3 == 2)
+            else if (clickType == 2)
             {
                 SpawnBelt.transform.GetChild(0).GetComponent<Image>().color = Color.yellow;
             }
@@ -787,7 +784,7 @@ public class BeltControl : MonoBehaviour
             // The next gap, in belts, is 4 to 7 for types 0 and 1 and 5 to 8 for type 2 at level
             // 0, and 10 to 14 at any other level.
             int startDishCount = 3;
-            if (num3 == 0)
+            if (clickType == 0)
             {
                 if (SpawnLevel == 0)
                 {
@@ -798,7 +795,7 @@ public class BeltControl : MonoBehaviour
                     startDishCount = UnityEngine.Random.Range(10, 15);
                 }
             }
-            else if (num3 == 1)
+            else if (clickType == 1)
             {
                 if (SpawnLevel == 0)
                 {
@@ -809,7 +806,7 @@ public class BeltControl : MonoBehaviour
                     startDishCount = UnityEngine.Random.Range(10, 15);
                 }
             }
-            else if (num3 == 2)
+            else if (clickType == 2)
             {
                 if (SpawnLevel == 0)
                 {
@@ -874,16 +871,16 @@ public class BeltControl : MonoBehaviour
                 }
                 return;
             }
-            int num = (int)SpawnBelt.GetComponent<BeltInformation>().OrginalPosID;
-            this.DishObjs[num].SetActive(true);
-            int num2 = UnityEngine.Random.Range(0, this.LevelSettingComponent.AllFoodImage.Count - 1);
+            int beltID = SpawnBelt.GetComponent<BeltInformation>().OrginalPosID;
+            this.DishObjs[beltID].SetActive(true);
+            int imageID = UnityEngine.Random.Range(0, this.LevelSettingComponent.AllFoodImage.Count - 1);
             this.LastSpawnTime = Time.time;
-            this.SusiImage[num].sprite = this.LevelSettingComponent.AllFoodImage[num2];
-            int num3 = UnityEngine.Random.Range(0, 3);
+            this.SusiImage[beltID].sprite = this.LevelSettingComponent.AllFoodImage[imageID];
+            int clickType = UnityEngine.Random.Range(0, 3);
             // Taps for SpawnLevel 0, 1 and any other value: type 1 takes 30–49, 40–80 or 30–119;
             // type 0 takes 3–6, 5–9 or 8–11; type 2 takes 3–9, 7–14 or 10–19.
             int clickTime = 5;
-            if (num3 == 1)
+            if (clickType == 1)
             {
                 if (SpawnLevel == 0)
                 {
@@ -898,7 +895,7 @@ public class BeltControl : MonoBehaviour
                     clickTime = UnityEngine.Random.Range(30, 120);
                 }
             }
-            else if (num3 == 0)
+            else if (clickType == 0)
             {
                 if (SpawnLevel == 0)
                 {
@@ -925,32 +922,31 @@ public class BeltControl : MonoBehaviour
             {
                 clickTime = UnityEngine.Random.Range(10, 20);
             }
-            SpawnBelt.GetComponent<BeltInformation>().ClickType = num3;
-            SpawnBelt.GetComponent<BeltInformation>().ImageID = num2;
+            SpawnBelt.GetComponent<BeltInformation>().ClickType = clickType;
+            SpawnBelt.GetComponent<BeltInformation>().ImageID = imageID;
             if (this.LessDiskPercent != 0f)
             {
-                int num4 = clickTime;
-                float num5 = (float)num4 * this.LessDiskPercent;
-                int clickTime2 = num4 - (int)Mathf.Ceil(num5);
-                if (clickTime2 <= 0)
+                float lessCount = (float)clickTime * this.LessDiskPercent;
+                int trimmedClickTime = clickTime - (int)Mathf.Ceil(lessCount);
+                if (trimmedClickTime <= 0)
                 {
-                    clickTime2 = 1;
+                    trimmedClickTime = 1;
                 }
-                SpawnBelt.GetComponent<BeltInformation>().ClickTime = clickTime2;
+                SpawnBelt.GetComponent<BeltInformation>().ClickTime = trimmedClickTime;
             }
             else
             {
                 SpawnBelt.GetComponent<BeltInformation>().ClickTime = clickTime;
             }
-            if (num3 == 0)
+            if (clickType == 0)
             {
                 SpawnBelt.transform.GetChild(0).GetComponent<Image>().color = Color.white;
             }
-            else if (num3 == 1)
+            else if (clickType == 1)
             {
                 SpawnBelt.transform.GetChild(0).GetComponent<Image>().color = Color.red;
             }
-            else if (num3 == 2)
+            else if (clickType == 2)
             {
                 SpawnBelt.transform.GetChild(0).GetComponent<Image>().color = Color.yellow;
             }
@@ -958,7 +954,7 @@ public class BeltControl : MonoBehaviour
             this.NowSpawnDishCount++;
             this.TimeSpawn = false;
             int startDishCount = 3;
-            if (num3 == 0)
+            if (clickType == 0)
             {
                 if (SpawnLevel == 0)
                 {
@@ -969,7 +965,7 @@ public class BeltControl : MonoBehaviour
                     startDishCount = UnityEngine.Random.Range(10, 15);
                 }
             }
-            else if (num3 == 1)
+            else if (clickType == 1)
             {
                 if (SpawnLevel == 0)
                 {
@@ -980,7 +976,7 @@ public class BeltControl : MonoBehaviour
                     startDishCount = UnityEngine.Random.Range(10, 15);
                 }
             }
-            else if (num3 == 2)
+            else if (clickType == 2)
             {
                 if (SpawnLevel == 0)
                 {
@@ -1026,17 +1022,17 @@ public class BeltControl : MonoBehaviour
         // type 2 over 10 waits 35–39, otherwise 18–24.
         if (this.PassDishCount == this.StartDishCount)
         {
-            int num = (int)SpawnBelt.GetComponent<BeltInformation>().OrginalPosID;
-            this.DishObjs[num].SetActive(true);
-            int num2 = UnityEngine.Random.Range(0, this.LevelSettingComponent.AllFoodImage.Count - 1);
-            this.SusiImage[num].sprite = this.LevelSettingComponent.AllFoodImage[num2];
-            int num3 = UnityEngine.Random.Range(0, 3);
+            int beltID = SpawnBelt.GetComponent<BeltInformation>().OrginalPosID;
+            this.DishObjs[beltID].SetActive(true);
+            int imageID = UnityEngine.Random.Range(0, this.LevelSettingComponent.AllFoodImage.Count - 1);
+            this.SusiImage[beltID].sprite = this.LevelSettingComponent.AllFoodImage[imageID];
+            int clickType = UnityEngine.Random.Range(0, 3);
             int clickTime = 5;
-            if (num3 == 1)
+            if (clickType == 1)
             {
                 clickTime = UnityEngine.Random.Range(10, 100);
             }
-            else if (num3 == 0)
+            else if (clickType == 0)
             {
                 clickTime = UnityEngine.Random.Range(3, 10);
             }
@@ -1044,39 +1040,38 @@ public class BeltControl : MonoBehaviour
             {
                 clickTime = UnityEngine.Random.Range(3, 15);
             }
-            SpawnBelt.GetComponent<BeltInformation>().ClickType = num3;
-            SpawnBelt.GetComponent<BeltInformation>().ImageID = num2;
+            SpawnBelt.GetComponent<BeltInformation>().ClickType = clickType;
+            SpawnBelt.GetComponent<BeltInformation>().ImageID = imageID;
             if (this.LessDiskPercent != 0f)
             {
-                int num4 = clickTime;
-                float num5 = (float)num4 * this.LessDiskPercent;
-                int clickTime2 = num4 - (int)Mathf.Ceil(num5);
-                if (clickTime2 <= 0)
+                float lessCount = (float)clickTime * this.LessDiskPercent;
+                int trimmedClickTime = clickTime - (int)Mathf.Ceil(lessCount);
+                if (trimmedClickTime <= 0)
                 {
-                    clickTime2 = 1;
+                    trimmedClickTime = 1;
                 }
-                SpawnBelt.GetComponent<BeltInformation>().ClickTime = clickTime2;
+                SpawnBelt.GetComponent<BeltInformation>().ClickTime = trimmedClickTime;
             }
             else
             {
                 SpawnBelt.GetComponent<BeltInformation>().ClickTime = clickTime;
             }
-            if (num3 == 0)
+            if (clickType == 0)
             {
                 SpawnBelt.transform.GetChild(0).GetComponent<Image>().color = Color.white;
             }
-            else if (num3 == 1)
+            else if (clickType == 1)
             {
                 SpawnBelt.transform.GetChild(0).GetComponent<Image>().color = Color.red;
             }
-            else if (num3 == 2)
+            else if (clickType == 2)
             {
                 SpawnBelt.transform.GetChild(0).GetComponent<Image>().color = Color.yellow;
             }
             this.PassDishCount = -1;
             this.NowSpawnDishCount++;
             int startDishCount = 3;
-            if (num3 == 0)
+            if (clickType == 0)
             {
                 if (clickTime > 6)
                 {
@@ -1087,7 +1082,7 @@ public class BeltControl : MonoBehaviour
                     startDishCount = UnityEngine.Random.Range(18, 25);
                 }
             }
-            else if (num3 == 1)
+            else if (clickType == 1)
             {
                 if (clickTime > 40)
                 {
@@ -1098,7 +1093,7 @@ public class BeltControl : MonoBehaviour
                     startDishCount = UnityEngine.Random.Range(15, 20);
                 }
             }
-            else if (num3 == 2)
+            else if (clickType == 2)
             {
                 if (clickTime > 10)
                 {
@@ -1123,13 +1118,13 @@ public class BeltControl : MonoBehaviour
     {
         // NowIndex counts down by one on each trip back to the start and wraps from 0 to the last
         // index, OrginlBeltPos.Count - 1.
-        int num = (int)ReadyChangeObj.GetComponent<BeltInformation>().NowIndex;
-        num--;
-        if (num < 0)
+        int nowIndex = ReadyChangeObj.GetComponent<BeltInformation>().NowIndex;
+        nowIndex--;
+        if (nowIndex < 0)
         {
-            num = this.OrginlBeltPos.Count - 1;
+            nowIndex = this.OrginlBeltPos.Count - 1;
         }
-        ReadyChangeObj.GetComponent<BeltInformation>().NowIndex = num;
+        ReadyChangeObj.GetComponent<BeltInformation>().NowIndex = nowIndex;
         this.TipObjs[BeltID].SetActive(false);
         ReadyChangeObj.transform.localPosition = this.StartPosObj.transform.localPosition;
         ReadyChangeObj.transform.SetParent(ReadyChangeObj.transform.parent);
@@ -1156,8 +1151,8 @@ public class BeltControl : MonoBehaviour
             // multiple of five. Times from 35.0 down to 34.01 show as 35 and qualify; 33.5 shows
             // as 34 and does not. The ten-second last-dish check also runs only inside these
             // windows.
-            int num2 = Mathf.CeilToInt(this.NeedEatTime);
-            if (num2 % 5 == 0)
+            int secondsLeft = Mathf.CeilToInt(this.NeedEatTime);
+            if (secondsLeft % 5 == 0)
             {
                 this.TimeSpawn = true;
                 if (this.NowLevelParam.LevelName == "Iltia_Time" || this.NowLevelParam.LevelName == "India_Time" || this.NowLevelParam.LevelName == "Tokyo_Time" || this.NowLevelParam.LevelName == "BluesLee_Time" || this.NowLevelParam.LevelName == "Casino_Time" || this.NowLevelParam.LevelName == "Toielt_Time")
@@ -1235,14 +1230,14 @@ public class BeltControl : MonoBehaviour
             this.TeachClickObj.SetActive(false);
             this.IsStartMove = true;
         }
-        int clickType = (int)obj.GetComponent<BeltInformation>().ClickType;
-        this.TipObjs[(int)obj.GetComponent<BeltInformation>().OrginalPosID].SetActive(false);
+        int clickType = obj.GetComponent<BeltInformation>().ClickType;
+        this.TipObjs[obj.GetComponent<BeltInformation>().OrginalPosID].SetActive(false);
         this.ClickType = clickType;
         SoundManager.instance.PlayPass(3);
         if (clickType == 0)
         {
-            int clickTime = (int)obj.GetComponent<BeltInformation>().ClickTime;
-            int index = (int)obj.GetComponent<BeltInformation>().ImageID;
+            int clickTime = obj.GetComponent<BeltInformation>().ClickTime;
+            int index = obj.GetComponent<BeltInformation>().ImageID;
             this.ClickScrollControlComponent.FoodImage.sprite = this.LevelSettingComponent.AllFoodImage[index];
             this.ClickScrollControlComponent.ClickControlObj.SetActive(true);
             this.ClickScrollAreaObj.SetActive(true);
@@ -1264,9 +1259,9 @@ public class BeltControl : MonoBehaviour
         {
             SoundManager.instance.SetBgAudio2(15);
             obj.transform.GetChild(0).gameObject.SetActive(false);
-            int clickTime2 = (int)obj.GetComponent<BeltInformation>().ClickTime;
-            int index2 = (int)obj.GetComponent<BeltInformation>().ImageID;
-            this.ControlGameType2Component.ChangeAllImage(this.LevelSettingComponent.AllFoodImage[index2]);
+            int clickTime = obj.GetComponent<BeltInformation>().ClickTime;
+            int index = obj.GetComponent<BeltInformation>().ImageID;
+            this.ControlGameType2Component.ChangeAllImage(this.LevelSettingComponent.AllFoodImage[index]);
             this.ControlGameType2Component.Type2Obj.SetActive(true);
             this.ControlGameType2Component.SetStatusOrginal();
             this.ClickScrollAreaObjType2.SetActive(true);
@@ -1275,13 +1270,13 @@ public class BeltControl : MonoBehaviour
             this.NowClickTime = 0;
             if (this.IsTeachType1Mode)
             {
-                this.RecordClickTime = clickTime2;
+                this.RecordClickTime = clickTime;
                 this.Teach_Type_2.SetActive(true);
                 this.IsStartMove = false;
             }
             else
             {
-                this.ControlGameType2Component.SetSpawnCount(clickTime2);
+                this.ControlGameType2Component.SetSpawnCount(clickTime);
             }
         }
         else if (clickType == -1)
@@ -1301,12 +1296,12 @@ public class BeltControl : MonoBehaviour
         else
         {
             SoundManager.instance.SetBgAudio2(14);
-            int clickTime3 = (int)obj.GetComponent<BeltInformation>().ClickTime;
-            int index3 = (int)obj.GetComponent<BeltInformation>().ImageID;
+            int clickTime = obj.GetComponent<BeltInformation>().ClickTime;
+            int index = obj.GetComponent<BeltInformation>().ImageID;
             obj.transform.GetChild(1).gameObject.SetActive(false);
-            this.BigSuiImage.sprite = this.LevelSettingComponent.AllFoodImage[index3];
+            this.BigSuiImage.sprite = this.LevelSettingComponent.AllFoodImage[index];
             this.BigSuiImage.enabled = true;
-            this.NeedClickTime = clickTime3;
+            this.NeedClickTime = clickTime;
             this.NowClickTime = 0;
             this.IsCanClickSusi = false;
             this.ClickValue.text = this.NowClickTime + " / " + this.NeedClickTime;
@@ -1380,7 +1375,7 @@ public class BeltControl : MonoBehaviour
         }
         else if (this.ClickType == 1)
         {
-            this.AddScore((int)this.ScoreTyoe_4_CrazyClickScore);
+            this.AddScore(this.ScoreTyoe_4_CrazyClickScore);
             this.ClickTyoe_4_CrazyClickTime++;
             this.ClickValue.text = this.NowClickTime + " / " + this.NeedClickTime;
         }
@@ -1455,8 +1450,8 @@ public class BeltControl : MonoBehaviour
         {
             this.MainControlComponent.UpInfo_ScoreText.text = highScore.ToString("#,##0");
         }
-        this.FDGameServiceomponent.UpdateHighScore((int)this.NowScore);
-        this.FDGameServiceomponent.UpdateComboHit((int)this.MaxComboTime);
+        this.FDGameServiceomponent.UpdateHighScore(this.NowScore);
+        this.FDGameServiceomponent.UpdateComboHit(this.MaxComboTime);
     }
 
     public void ShowEndComputerUI()
@@ -1503,7 +1498,7 @@ public class BeltControl : MonoBehaviour
             this.New_GoodClick_Text.text = result.ToString();
             yield return new WaitForSeconds(0.01f);
         }
-        result = (int)this.ClickTyoe_1_GoodTime;
+        result = this.ClickTyoe_1_GoodTime;
         this.New_GoodClick_Text.text = result.ToString();
         base.StopCoroutine(this.PlayGoodHitCount());
         yield return new WaitForSeconds(0.1f);
@@ -1523,7 +1518,7 @@ public class BeltControl : MonoBehaviour
             this.New_BadClick_Text.text = result.ToString();
             yield return new WaitForSeconds(0.01f);
         }
-        result = (int)this.ClickTyoe_2_BadTime;
+        result = this.ClickTyoe_2_BadTime;
         this.New_BadClick_Text.text = result.ToString();
         base.StopCoroutine(this.PlayBadHitCount());
         yield return new WaitForSeconds(0.1f);
@@ -1543,7 +1538,7 @@ public class BeltControl : MonoBehaviour
             this.New_MissClick_Text.text = result.ToString();
             yield return new WaitForSeconds(0.01f);
         }
-        result = (int)this.ClickTyoe_3_MissTime;
+        result = this.ClickTyoe_3_MissTime;
         this.New_MissClick_Text.text = result.ToString();
         base.StopCoroutine(this.PlayMissHitCount());
         yield return new WaitForSeconds(0.1f);
@@ -1563,7 +1558,7 @@ public class BeltControl : MonoBehaviour
             this.New_MaxClick_Text.text = result.ToString();
             yield return new WaitForSeconds(0.01f);
         }
-        result = (int)this.MaxComboTime;
+        result = this.MaxComboTime;
         this.New_MaxClick_Text.text = result.ToString();
         base.StopCoroutine(this.PlayMissHitCount());
         yield return new WaitForSeconds(0.1f);
@@ -1574,7 +1569,7 @@ public class BeltControl : MonoBehaviour
 
     private IEnumerator PlayTotalScoreCount()
     {
-        int TotalScore = (int)this.NowScore;
+        int TotalScore = this.NowScore;
         int delta = TotalScore / 20;
         int result = 0;
         SoundManager.instance.PlayGo(29);
@@ -1625,7 +1620,7 @@ public class BeltControl : MonoBehaviour
             if (this.NowLevelParam.GameType == -1)
             {
                 this.BackupExp = 0;
-                this.FDGameServiceomponent.UpdateUnlimitedChallenge((int)this.NowScore);
+                this.FDGameServiceomponent.UpdateUnlimitedChallenge(this.NowScore);
             }
             else
             {
@@ -1732,7 +1727,7 @@ public class BeltControl : MonoBehaviour
             // before the bonus was positive.
             if (this.BackupExp > 0)
             {
-                this.NickNameManagerComponent.ShowEndExpUpAnimation((int)this.BackupExp);
+                this.NickNameManagerComponent.ShowEndExpUpAnimation(this.BackupExp);
                 yield return new WaitForSeconds(0.5f);
             }
             if (this.IsNewHighScore)
@@ -1768,16 +1763,15 @@ public class BeltControl : MonoBehaviour
             if (this.NowLevelParam.LevelName == this.LevelSettingComponent.LevelDesign[i].LevelName)
             {
                 int count = this.LevelSettingComponent.LevelDesign.Count;
-                int num = i;
-                num++;
-                if (num >= count)
+                int nextLevelId = i + 1;
+                if (nextLevelId >= count)
                 {
                     yield break;
                 }
-                if (this.PlayerDataComponent.LevelDesign.UnlockLevelId < num)
+                if (this.PlayerDataComponent.LevelDesign.UnlockLevelId < nextLevelId)
                 {
-                    this.LevelSettingComponent.UnlockLevelID = num;
-                    this.PlayerDataComponent.LevelDesign.UnlockLevelId = num;
+                    this.LevelSettingComponent.UnlockLevelID = nextLevelId;
+                    this.PlayerDataComponent.LevelDesign.UnlockLevelId = nextLevelId;
                 }
                 break;
             }
