@@ -28,14 +28,13 @@ public class RandomController : MonoBehaviour
 		int result = 0;
 		// Weights are scaled by 1000, giving 0.001 resolution. E.g. {0.5, 1.5}: draws 0..1999
 		// become 0..1.999, and values below 0.5 give index 0.
-		int num = (int)(this.ArraySum(prob) * 1000f);
-		System.Random random = RandomController.rnd;
-		float num2 = (float)random.Next(0, num) / 1000f;
+		int scaledTotal = (int)(this.ArraySum(prob) * 1000f);
+		float draw = (float)RandomController.rnd.Next(0, scaledTotal) / 1000f;
 		for (int i = 0; i < prob.Length; i++)
 		{
-			float num3 = this.TakeSum(i, prob);
-			float num4 = this.TakeSum(i + 1, prob);
-			if (num2 >= num3 && num2 < num4)
+			float lower = this.TakeSum(i, prob);
+			float upper = this.TakeSum(i + 1, prob);
+			if (draw >= lower && draw < upper)
 			{
 				result = i;
 				break;
@@ -46,21 +45,21 @@ public class RandomController : MonoBehaviour
 
 	private float ArraySum(float[] prob)
 	{
-		float num = 0f;
+		float sum = 0f;
 		for (int i = 0; i < prob.Length; i++)
 		{
-			num += prob[i];
+			sum += prob[i];
 		}
-		return num;
+		return sum;
 	}
 
-	private float TakeSum(int num, float[] prob)
+	private float TakeSum(int count, float[] prob)
 	{
-		float num2 = 0f;
-		for (int i = 0; i < num; i++)
+		float sum = 0f;
+		for (int i = 0; i < count; i++)
 		{
-			num2 += prob[i];
+			sum += prob[i];
 		}
-		return num2;
+		return sum;
 	}
 }
