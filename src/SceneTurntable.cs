@@ -75,7 +75,7 @@ public class SceneTurntable : MonoBehaviour
 		this.mArea = this.GetProbabilityAll();
 		for (int i = 0; i < this.PlayerDataComponent.AwardDatas.AwardList.Count; i++)
 		{
-			int num = (int)decimal.Parse(this.PlayerDataComponent.AwardDatas.AwardList[i].name);
+			int payout = (int)decimal.Parse(this.PlayerDataComponent.AwardDatas.AwardList[i].name);
 		}
 	}
 
@@ -85,14 +85,14 @@ public class SceneTurntable : MonoBehaviour
 	/// </summary>
 	public float[] GetProbabilityAll()
 	{
-		float[] array = new float[this.PlayerDataComponent.AwardDatas.AwardList.Count];
-		int num = 0;
+		float[] weights = new float[this.PlayerDataComponent.AwardDatas.AwardList.Count];
+		int index = 0;
 		foreach (GameDataEditor.GDEAwardDataData current in this.PlayerDataComponent.AwardDatas.AwardList)
 		{
-			array[num] = current.probability;
-			num++;
+			weights[index] = current.probability;
+			index++;
 		}
-		return array;
+		return weights;
 	}
 
 	public void WatchADOver()
@@ -146,23 +146,23 @@ public class SceneTurntable : MonoBehaviour
 		this.CloseBtn();
 		// mArea was built from the same list, so the ranking is an AwardList index.
 		int ranking = RandomController.GetInstance().GetRanking(this.mArea);
-		GameDataEditor.GDEAwardDataData gDEAwardDataData = this.PlayerDataComponent.AwardDatas.AwardList[ranking];
+		GameDataEditor.GDEAwardDataData award = this.PlayerDataComponent.AwardDatas.AwardList[ranking];
 		// The award name must parse as a number; it is the coin payout.
-		this.WinMoney = (int)decimal.Parse(gDEAwardDataData.name);
-		float num = UnityEngine.Random.Range(gDEAwardDataData.min, gDEAwardDataData.max);
-		TweenRotation component = this.needle.GetComponent<TweenRotation>();
+		this.WinMoney = (int)decimal.Parse(award.name);
+		float stopAngle = UnityEngine.Random.Range(award.min, award.max);
+		TweenRotation needleTween = this.needle.GetComponent<TweenRotation>();
 		// A fresh tween is added per spin; the existing one only supplies the start angle and the
 		// curve.
 		TweenRotation tweenRotation = this.needle.AddComponent<TweenRotation>();
-		tweenRotation.from = new Vector3(0f, 0f, component.transform.localEulerAngles.z);
+		tweenRotation.from = new Vector3(0f, 0f, needleTween.transform.localEulerAngles.z);
 		// -2880 is eight full turns backwards; the offset from the prize's min..max range sets
 		// where it stops, e.g. 30 gives -2850.
-		tweenRotation.to = new Vector3(0f, 0f, -2880f + num);
+		tweenRotation.to = new Vector3(0f, 0f, -2880f + stopAngle);
 		tweenRotation.duration = 1.5f;
 		tweenRotation.callWhenFinished = "DesTween";
 		// DesTween destroys this tween, so added components do not pile up on the needle.
 		tweenRotation.onFinished.Add(new EventDelegate(new EventDelegate.Callback(this.DesTween)));
-		tweenRotation.animationCurve = component.animationCurve;
+		tweenRotation.animationCurve = needleTween.animationCurve;
 		tweenRotation.Play(true);
 		this.mNowTween = tweenRotation;
 	}
