@@ -248,16 +248,16 @@ public class BuySkillToGame : MonoBehaviour {
 
                 // Worked example: Speed 300 at level 4 gives 300 * 0.25 = 75, so Speed becomes
                 // 225. Both casts truncate toward zero.
-                int ss = (int)BeltControlComponent.Speed;
-                float allSS = ss * (v / 100f);
-                ss = ss - (int)allSS;
+                int speed = (int)BeltControlComponent.Speed;
+                float slowdown = speed * (v / 100f);
+                speed = speed - (int)slowdown;
                 // Speed never drops below 180 from this skill, whatever the level.
-                if(ss < 180)
+                if(speed < 180)
                 {
-                    ss = 180;
+                    speed = 180;
                 }
 
-                BeltControlComponent.Speed = ss;
+                BeltControlComponent.Speed = speed;
             }
             else if (buySkillItem[i] == 2)//技能3
             {
@@ -327,9 +327,9 @@ public class BuySkillToGame : MonoBehaviour {
             {
                 int LevelSkill = PlayerDataComponent.SkillManagerData.AllSkill[4].NowLevel;
                 // The AddBuff value is cut to an int before it is handed to BeltControl.
-                int mm = (int)SkillManagerComponent.AllSkillData[4].LevelDatas[LevelSkill].AddBuff;
+                int moneyBonus = (int)SkillManagerComponent.AllSkillData[4].LevelDatas[LevelSkill].AddBuff;
                 BeltControlComponent.IsSkillMoneyDouble = true;
-                BeltControlComponent.SkillMoneyDoubleNumber = mm;
+                BeltControlComponent.SkillMoneyDoubleNumber = moneyBonus;
             }
             else if (buySkillItem[i] == 5)//技能6
             {

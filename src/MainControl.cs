@@ -107,13 +107,13 @@ public class MainControl : MonoBehaviour
 
 	public void SeeMainMovie()
 	{
-		GameObject _Temp = (GameObject)GameObject.Instantiate(Resources.Load("StartMovie", typeof(GameObject)));
+		GameObject startMovie = (GameObject)GameObject.Instantiate(Resources.Load("StartMovie", typeof(GameObject)));
 		// Parenting through the transform setter keeps world position, so local position and scale
 		// are reset to zero and one on the next lines. Find returns null if no object named Canvas
 		// is active.
-		_Temp.transform.parent = GameObject.Find ("Canvas").transform;
-		_Temp.transform.localPosition = Vector3.zero;
-		_Temp.transform.localScale = new Vector3(1f,1f,1f);
+		startMovie.transform.parent = GameObject.Find ("Canvas").transform;
+		startMovie.transform.localPosition = Vector3.zero;
+		startMovie.transform.localScale = new Vector3(1f,1f,1f);
 	}
 
 

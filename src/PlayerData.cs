@@ -81,9 +81,9 @@ public class PlayerData : MonoBehaviour {
             Debug.LogError("Error reading character data!");
         }
 
-		string value3 = MainData.PlayerMoney.ToString("#,##0");
+		string moneyText = MainData.PlayerMoney.ToString("#,##0");
 		
-		MoneyInfoText.text = value3;
+		MoneyInfoText.text = moneyText;
 
         // Only the key's presence marks the bonus as given. It is set before the grant, so the
         // bonus is never given twice.
@@ -101,9 +101,9 @@ public class PlayerData : MonoBehaviour {
 
 	public void UpdateMoneyInfo()
 	{
-		string value3 = MainData.PlayerMoney.ToString("#,##0");
+		string moneyText = MainData.PlayerMoney.ToString("#,##0");
 		
-		MoneyInfoText.text = value3;
+		MoneyInfoText.text = moneyText;
 
         FDGameServiceomponent.UpdateRich((int)MainData.PlayerMoney);
 	}
