@@ -517,13 +517,13 @@ public class BuySkillToGame : MonoBehaviour {
         int skill1 = PlayerDataComponent.SkillManagerData.AllSkill[cards[1]].NowLevel;
         int skill2 = PlayerDataComponent.SkillManagerData.AllSkill[cards[2]].NowLevel;
 
-        int price0 = (int)SkillManagerComponent.AllSkillData[cards[0]].LevelDatas[skill0].UseNeedMoney;
-        int price1 = (int)SkillManagerComponent.AllSkillData[cards[1]].LevelDatas[skill1].UseNeedMoney;
-        int price2 = (int)SkillManagerComponent.AllSkillData[cards[2]].LevelDatas[skill2].UseNeedMoney;
+        int price0 = SkillManagerComponent.AllSkillData[cards[0]].LevelDatas[skill0].UseNeedMoney;
+        int price1 = SkillManagerComponent.AllSkillData[cards[1]].LevelDatas[skill1].UseNeedMoney;
+        int price2 = SkillManagerComponent.AllSkillData[cards[2]].LevelDatas[skill2].UseNeedMoney;
 
-        float buff0 = (float)SkillManagerComponent.AllSkillData[cards[0]].LevelDatas[skill0].AddBuff;
-        float buff1 = (float)SkillManagerComponent.AllSkillData[cards[1]].LevelDatas[skill1].AddBuff;
-        float buff2 = (float)SkillManagerComponent.AllSkillData[cards[2]].LevelDatas[skill2].AddBuff;
+        float buff0 = SkillManagerComponent.AllSkillData[cards[0]].LevelDatas[skill0].AddBuff;
+        float buff1 = SkillManagerComponent.AllSkillData[cards[1]].LevelDatas[skill1].AddBuff;
+        float buff2 = SkillManagerComponent.AllSkillData[cards[2]].LevelDatas[skill2].AddBuff;
         // A selected slot is skipped, so its look stays as it was when it was picked. Its own
         // reserved price is not tested again.
         if (Item_0_IsSelect == false)
@@ -704,13 +704,13 @@ public class BuySkillToGame : MonoBehaviour {
         int skill1 = PlayerDataComponent.SkillManagerData.AllSkill[cards[1]].NowLevel;
         int skill2 = PlayerDataComponent.SkillManagerData.AllSkill[cards[2]].NowLevel;
 
-        int price0 = (int)SkillManagerComponent.AllSkillData[cards[0]].LevelDatas[skill0].UseNeedMoney;
-        int price1 = (int)SkillManagerComponent.AllSkillData[cards[1]].LevelDatas[skill1].UseNeedMoney;
-        int price2 = (int)SkillManagerComponent.AllSkillData[cards[2]].LevelDatas[skill2].UseNeedMoney;
+        int price0 = SkillManagerComponent.AllSkillData[cards[0]].LevelDatas[skill0].UseNeedMoney;
+        int price1 = SkillManagerComponent.AllSkillData[cards[1]].LevelDatas[skill1].UseNeedMoney;
+        int price2 = SkillManagerComponent.AllSkillData[cards[2]].LevelDatas[skill2].UseNeedMoney;
 
-        float buff0 = (float)SkillManagerComponent.AllSkillData[cards[0]].LevelDatas[skill0].AddBuff;
-        float buff1 = (float)SkillManagerComponent.AllSkillData[cards[1]].LevelDatas[skill1].AddBuff;
-        float buff2 = (float)SkillManagerComponent.AllSkillData[cards[2]].LevelDatas[skill2].AddBuff;
+        float buff0 = SkillManagerComponent.AllSkillData[cards[0]].LevelDatas[skill0].AddBuff;
+        float buff1 = SkillManagerComponent.AllSkillData[cards[1]].LevelDatas[skill1].AddBuff;
+        float buff2 = SkillManagerComponent.AllSkillData[cards[2]].LevelDatas[skill2].AddBuff;
 
         // Same availability rule as UpdateSkillBuyUI. Here it runs on every slot, because no slot
         // is selected after a new deal.

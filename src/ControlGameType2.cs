@@ -195,7 +195,7 @@ public class ControlGameType2 : MonoBehaviour {
             }
             
             ClickControlComponent.CheckCombo(true);
-            BeltControlComponent.AddScore((int)BeltControlComponent.ScoreTyoe_0_PerfactScore);
+            BeltControlComponent.AddScore(BeltControlComponent.ScoreTyoe_0_PerfactScore);
             BeltControlComponent.ClickTyoe_0_PerfactTime++;
         }
         else if (ItemV3.x >= GoodLeft && ItemV3.x <= GoodRight)
@@ -214,7 +214,7 @@ public class ControlGameType2 : MonoBehaviour {
                 StatusObj.SetActive(true);
             }
             ClickControlComponent.CheckCombo(true);
-            BeltControlComponent.AddScore((int)BeltControlComponent.ScoreTyoe_1_GoodScore);
+            BeltControlComponent.AddScore(BeltControlComponent.ScoreTyoe_1_GoodScore);
             BeltControlComponent.ClickTyoe_1_GoodTime++;
         }
         else if (ItemV3.x >= BadLeft && ItemV3.x <= BadRight)
@@ -232,7 +232,7 @@ public class ControlGameType2 : MonoBehaviour {
                 StatusObj.SetActive(true);
             }
             ClickControlComponent.CheckCombo(false);
-            BeltControlComponent.AddScore((int)BeltControlComponent.ScoreTyoe_2_BadScore);
+            BeltControlComponent.AddScore(BeltControlComponent.ScoreTyoe_2_BadScore);
             BeltControlComponent.ClickTyoe_2_BadTime++;
         }
         else
@@ -250,7 +250,7 @@ public class ControlGameType2 : MonoBehaviour {
                 StatusObj.SetActive(true);
             }
             ClickControlComponent.CheckCombo(false);
-            BeltControlComponent.AddScore((int)BeltControlComponent.ScoreTyoe_3_MissScore);
+            BeltControlComponent.AddScore(BeltControlComponent.ScoreTyoe_3_MissScore);
             BeltControlComponent.ClickTyoe_3_MissTime++;
         }
         // Removing the item here keeps GoFinal from also counting it as a miss when its tween

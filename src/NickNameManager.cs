@@ -69,7 +69,7 @@ public class NickNameManager : MonoBehaviour
 			NickNameUIItems[i].SelectImg.transform.parent.GetComponent<Image>().sprite = Resources.Load<Sprite>(pathStr);
 			// Only the current rank shows the selection mark; every other rank, lower or higher,
 			// shows the lock image.
-			if((int)PlayerComponent.NickNameData.NowLevel == i)
+			if(PlayerComponent.NickNameData.NowLevel == i)
 			{
 				NickNameUIItems[i].SelectImg.enabled = true;
 				NickNameUIItems[i].UnlockImg.enabled = false;
@@ -83,7 +83,7 @@ public class NickNameManager : MonoBehaviour
 			}
 		}
 		Vector3 TargetPos = PosRect.localPosition;
-		TargetPos.y = (NickNamePos[(int)PlayerComponent.NickNameData.NowLevel]);
+		TargetPos.y = (NickNamePos[PlayerComponent.NickNameData.NowLevel]);
 		PosRect.localPosition = TargetPos;
 		TitleImage.sprite = Resources.Load<Sprite>("Nick/Level");
 		PlayerImage.sprite = Resources.Load<Sprite>("Nick/Player");
@@ -109,11 +109,11 @@ public class NickNameManager : MonoBehaviour
 	public void ClickUpgradeBtn()
 	{
 		int UpgradeExp = 0;
-		if(AllNickLevel[(int)PlayerComponent.NickNameData.NowLevel].HaveNextLevel)
+		if(AllNickLevel[PlayerComponent.NickNameData.NowLevel].HaveNextLevel)
 		{
-			UpgradeExp = (int)AllNickLevel[(int)PlayerComponent.NickNameData.NowLevel].UpgradeExp;
+			UpgradeExp = AllNickLevel[PlayerComponent.NickNameData.NowLevel].UpgradeExp;
 			
-			if((int)PlayerComponent.NickNameData.NowExp >= UpgradeExp)
+			if(PlayerComponent.NickNameData.NowExp >= UpgradeExp)
 			{
 				SoundManager.instance.PlayGo(26);
 				LevelUpAnimImage.sprite = Resources.Load<Sprite>("Nick/Up");
@@ -132,7 +132,7 @@ public class NickNameManager : MonoBehaviour
 				UpdateAllGameExpUI();
 				int NowIndex = PlayerComponent.NickNameData.NowLevel;
 				int LastIndex = NowIndex - 1;
-				PlayerComponent.AddMoney((int)AllNickLevel[LastIndex].GetBonus);
+				PlayerComponent.AddMoney(AllNickLevel[LastIndex].GetBonus);
 			}
 		}
 	}
@@ -149,7 +149,7 @@ public class NickNameManager : MonoBehaviour
 	}
 	public void ShowEndExpUpAnimation(int AddExp)
 	{
-		int NowValue = (int)PlayerComponent.NickNameData.NowExp;
+		int NowValue = PlayerComponent.NickNameData.NowExp;
 		int TargetValue = NowValue + AddExp;
 		// When experience is already past the bar's max, nothing is shown, but the gain is still
 		// added.
@@ -181,13 +181,13 @@ public class NickNameManager : MonoBehaviour
 	/// </summary>
 	public void UpdateAllGameExpUI()
 	{
-		int NowLevelIndex = (int)PlayerComponent.NickNameData.NowLevel;
+		int NowLevelIndex = PlayerComponent.NickNameData.NowLevel;
 		int UpgradeExpValue = 0;
 		// At the top rank UpgradeExpValue stays 0, so the bar's max drops to 0 and the upgrade
 		// area stays hidden because of the HaveNextLevel check.
 		if(AllNickLevel[NowLevelIndex].HaveNextLevel)
 		{
-			UpgradeExpValue = (int)AllNickLevel[NowLevelIndex].UpgradeExp;
+			UpgradeExpValue = AllNickLevel[NowLevelIndex].UpgradeExp;
 		}
 		if(NowLevelIndex == 0)
 		{
@@ -200,7 +200,7 @@ public class NickNameManager : MonoBehaviour
 		}
 		else
 		{
-			int LastExp = (int)AllNickLevel[NowLevelIndex-1].UpgradeExp;
+			int LastExp = AllNickLevel[NowLevelIndex-1].UpgradeExp;
 			NickUI_ExpSlider.minValue = LastExp;
 			NickUI_ExpSlider.maxValue = UpgradeExpValue;
 			EndUI_ExpSlider.minValue = LastExp;

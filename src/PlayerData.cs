@@ -105,7 +105,7 @@ public class PlayerData : MonoBehaviour {
 		
 		MoneyInfoText.text = moneyText;
 
-        FDGameServiceomponent.UpdateRich((int)MainData.PlayerMoney);
+        FDGameServiceomponent.UpdateRich(MainData.PlayerMoney);
 	}
 
 	public void AddMoney(int addMoney)
@@ -130,7 +130,7 @@ public class PlayerData : MonoBehaviour {
 			SkillManagerComponent.UpdateItemMallUISkillData();
 		}
 
-        FDGameServiceomponent.UpdateRich((int)MainData.PlayerMoney);
+        FDGameServiceomponent.UpdateRich(MainData.PlayerMoney);
 	}
 
 	public void LessMoney(int lessMoney)
@@ -169,7 +169,7 @@ public class PlayerData : MonoBehaviour {
 				MoneyInfoText.text = MainData.PlayerMoney.ToString("#,##0");
 			}
 
-            FDGameServiceomponent.UpdateRich((int)MainData.PlayerMoney);
+            FDGameServiceomponent.UpdateRich(MainData.PlayerMoney);
 		}
 	}
 }
