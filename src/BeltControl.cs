@@ -522,7 +522,6 @@ public class BeltControl : MonoBehaviour
         yield return new WaitForSeconds(1.2f);
         SoundManager.instance.SetBgAudio(3);
         SoundManager.instance.PlayPass(6);
-        yield break;
     }
 
     public void StopAllAnim()
@@ -1484,7 +1483,6 @@ public class BeltControl : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         base.StartCoroutine(this.PlayGoodHitCount());
         yield return null;
-        yield break;
     }
 
     private IEnumerator PlayGoodHitCount()
@@ -1504,7 +1502,6 @@ public class BeltControl : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         base.StartCoroutine(this.PlayBadHitCount());
         yield return null;
-        yield break;
     }
 
     private IEnumerator PlayBadHitCount()
@@ -1524,7 +1521,6 @@ public class BeltControl : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         base.StartCoroutine(this.PlayMissHitCount());
         yield return null;
-        yield break;
     }
 
     private IEnumerator PlayMissHitCount()
@@ -1544,7 +1540,6 @@ public class BeltControl : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         base.StartCoroutine(this.PlayMaxComboCount());
         yield return null;
-        yield break;
     }
 
     private IEnumerator PlayMaxComboCount()
@@ -1564,7 +1559,6 @@ public class BeltControl : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         base.StartCoroutine(this.PlayTotalScoreCount());
         yield return null;
-        yield break;
     }
 
     private IEnumerator PlayTotalScoreCount()
@@ -1647,7 +1641,6 @@ public class BeltControl : MonoBehaviour
         yield return new WaitForSeconds(0.3f);
         base.StartCoroutine(this.PlayMoneyGet());
         yield return null;
-        yield break;
     }
 
     private IEnumerator PlayMoneyGet()
@@ -1741,7 +1734,6 @@ public class BeltControl : MonoBehaviour
         this.End_NextToMainImage.enabled = true;
         base.StopCoroutine(this.PlayMoneyGet());
         yield return null;
-        yield break;
     }
 
     private IEnumerator EatLastCash()
@@ -1776,7 +1768,6 @@ public class BeltControl : MonoBehaviour
                 break;
             }
         }
-        yield break;
     }
 
     private IEnumerator LastClickSusiTime()
@@ -1800,7 +1791,6 @@ public class BeltControl : MonoBehaviour
             this.EatDishLessCountText.text = (this.NowLevelParam.LevelSettnig.Count - (int)this.EatOverDishCount).ToString();
         }
         this.IsCanClickSusi = true;
-        yield break;
     }
 
     public PlayerData PlayerDataComponent;

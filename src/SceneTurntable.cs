@@ -185,6 +185,5 @@ public class SceneTurntable : MonoBehaviour
 		this.PlayerDataComponent.AddMoney(this.WinMoney);
 		this.WinMoney = 0;
 		this.OpenBtn();
-		yield break;
 	}
 }
