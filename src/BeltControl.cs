@@ -1695,8 +1695,7 @@ public class BeltControl : MonoBehaviour
             // Coins are added only when the amount is positive.
             if (TotalMoney > 0)
             {
-                GameDataEditor.GDEEatMainDataData mainData = this.PlayerDataComponent.MainData;
-                mainData.PlayerMoney += TotalMoney;
+                this.PlayerDataComponent.MainData.PlayerMoney += TotalMoney;
             }
             this.PlayerDataComponent.UpdateMoneyInfo();
             yield return new WaitForSeconds(0.5f);
