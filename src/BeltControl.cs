@@ -14,13 +14,13 @@ public class BeltControl : MonoBehaviour
         // these lists by a belt's OrginalPosID, so that ID has to match the belt's position in
         // BeltObjs.
         int index = 0;
-        foreach (GameObject gameObject in this.BeltObjs)
+        foreach (GameObject belt in this.BeltObjs)
         {
-            this.OrginlBeltPos.Add(gameObject.transform.localPosition.x);
-            gameObject.GetComponent<BeltInformation>().NowIndex = index;
-            this.DishObjs.Add(gameObject.transform.GetChild(0).gameObject);
-            this.TipObjs.Add(gameObject.transform.GetChild(1).gameObject);
-            this.SusiImage.Add(gameObject.transform.GetChild(0).GetChild(0).GetComponent<Image>());
+            this.OrginlBeltPos.Add(belt.transform.localPosition.x);
+            belt.GetComponent<BeltInformation>().NowIndex = index;
+            this.DishObjs.Add(belt.transform.GetChild(0).gameObject);
+            this.TipObjs.Add(belt.transform.GetChild(1).gameObject);
+            this.SusiImage.Add(belt.transform.GetChild(0).GetChild(0).GetComponent<Image>());
             index++;
         }
     }
@@ -133,9 +133,9 @@ public class BeltControl : MonoBehaviour
             this.BeltObjs[i].transform.SetParent(this.BeltObjs[i].transform.parent);
             this.BeltObjs[i].transform.SetAsLastSibling();
         }
-        foreach (GameObject gameObject in this.LifeObjs)
+        foreach (GameObject lifeObj in this.LifeObjs)
         {
-            gameObject.SetActive(false);
+            lifeObj.SetActive(false);
         }
         this.NeedClickTime = 0;
         this.NowClickTime = 0;
